@@ -1,0 +1,16 @@
+namespace UnityEngine {
+	public enum FIELDER_STATES {
+		IDLE = 0,
+		MOVE_TOWARDS_BALL,
+		PICK_AND_THROW_TOWARD_WICKET_KEEPER,
+		WALK,
+		CATCH_MID,
+		CATCH_JUMP,
+		APPEAL,
+		/// <summary>
+		/// Value 7, not next to PICK_AND_THROW_TOWARD_WICKET_KEEPER (2).
+		/// </summary>
+		PICK_AND_THROW_TOWARD_WICKET_KEEPER_NEAR,
+		CATCH_BOWLER
+	}
+}

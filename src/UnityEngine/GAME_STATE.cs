@@ -1,0 +1,45 @@
+namespace UnityEngine {
+	/// <summary>
+	/// Values follow declaration order, from 0 for LOADING, the default, to 36 for the last; add
+	/// new screens at the end to keep existing values.
+	/// </summary>
+	public enum GAME_STATE {
+		LOADING,
+		SOUND_ONOFF,
+		SPLASH_SCREEN,
+		MAIN_MENU,
+		QUICK_MATCH,
+		TOURNAMENT,
+		ABOUT_US,
+		HELP,
+		CREDITS,
+		GAMECENTER,
+		SELECT_TEAM,
+		OTHER_SELECTION,
+		PLAY_MODE,
+		INGAME,
+		PAUSE_MENU,
+		SCORE_BOARD,
+		STORE,
+		ACHIEVEMENTS,
+		SELECT_TEAM_TOUR,
+		GROUP_POINTS_TABLE,
+		OTHER_SELECTIONTOUR,
+		GAME_DECISION,
+		INNINGS_END,
+		PAUSE_TO_MAIN_MENU,
+		START_BATSMAN_SELECT_SCREEN,
+		BATSMAN_SELECT_SCREEN,
+		BOWLER_SELECT_SCREEN,
+		GAME_WIN,
+		GAME_LOSE,
+		POPUP_CONFIRMATION,
+		POPUP_SUCCESS,
+		ICC_LOGO,
+		RALLETEC_LOGO,
+		TOUR_TEAMS_MATCH,
+		RELIANCE_PARTNER,
+		RELIANCE_GAMES,
+		ICC_TROPHY
+	}
+}
