@@ -64,9 +64,7 @@ public class Achievement : MonoBehaviour {
 		
 		achievementList.Add(achievementId);
 		
-		// The event offset comes from currentAchievementId, the plate being shown, not from the
-		// achievementId just unlocked.
-		FlurryIntegration.SharedInstance.LogEventsFlurry("" + (FLURRY_EVENTS)((int)FLURRY_EVENTS.TIME_QUESTER_1 + currentAchievementId));
+		FlurryIntegration.SharedInstance.LogEventsFlurry("" + (FLURRY_EVENTS)((int)FLURRY_EVENTS.SERIAL_HITTER + (int)achievementId));
 		
 		string achievementIdString =  GameManager.SharedInstance.AchievementIds[(int)achievementId];
 		

@@ -1805,6 +1805,12 @@ public class GameManager : MonoBehaviour
 		gui.DrawTexture (0f, 0f, 960f, 640f, IMAGE_TYPE.TEX_STORE_BG);
 		gui.DrawTexture (328f, 99f, 152f, 28f, IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_NORMAL);
 		gui.DrawTexture (516f, 99f, 152f, 28f, IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_ACTIVE);
+		if (gui.Button(705f, 99f, 152f, 28f, string.Empty, GUIStyle.none))
+		{
+			Store_Batting_Tab = false;
+			Store_Bowling_Tab = false;
+			Store_Buy_Coins_Tab = true;
+		}
 		
 		if (Store_Batting_Tab)
 		{
@@ -3007,7 +3013,7 @@ public class GameManager : MonoBehaviour
 			tempPlayer.PlayerId = i;
 			tempPlayer.Name = teamNames[i];
 			tempPlayer.BatsmanTypeLabel = batman_Type[i];
-			tempPlayer.batsManType = (tempPlayer.BatsmanTypeLabel.Equals("RH")) ? BATSMAN_TYPE.RH : BATSMAN_TYPE.LH;
+			tempPlayer.batsManType = (tempPlayer.BatsmanTypeLabel.Equals("RH")) ? BATSMAN_TYPE.RH_BATSMAN : BATSMAN_TYPE.LH_BATSMAN;
 			tempPlayer.BowlerBowlingTypeLabel = bowler_Bowling_Type[i];
 			switch (bowler_Bowling_Type[i])
 			{

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// The stumps at the batsman's end, instantiated from the Stumps_Batsman prefab for each ball.
+/// </summary>
+public class Stumps : MonoBehaviour
+{
+	public void play(STUMPS_ANIMATION stumpsAnimation)
+	{
+	}
+
+	private static Stumps _instance = null;
+
+	public static Stumps SharedInstance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = FindObjectOfType(typeof(Stumps)) as Stumps;
+			}
+			return _instance;
+		}
+	}
+}

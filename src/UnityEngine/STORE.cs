@@ -1,0 +1,11 @@
+namespace UnityEngine {
+	public enum STORE {
+		SPRING_BAT = 0,
+		VAMPIRE_BATSMAN,
+		BAT_MAD_UMPIRE,
+		JUMP_TO_SEMIFINAL,
+		FIRE_BALL,
+		SPEED_BALL,
+		BALL_MAD_UMPIRE
+	}
+}

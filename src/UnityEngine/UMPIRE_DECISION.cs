@@ -1,0 +1,11 @@
+namespace UnityEngine {
+	public enum UMPIRE_DECISION {
+		IDLE,
+		OUT,
+		NODDING,
+		NO_BALL,
+		WIDE,
+		FOUR,
+		SIX
+	}
+}
