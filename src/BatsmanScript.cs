@@ -1,7 +1,12 @@
+// The batsman on strike: his details and his runner's, the computer's shots, the running between the wickets and the
+// walks on and off the ground.
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// The batsman on strike, the player's or the computer's, and his runner's details.
+/// The batsman on strike, the player's or the computer's, and his runner's details. He stands at
+/// InGamecontroller.RunPositons[0] (the keeper's end) facing RunPositons[1] (the bowler's end,
+/// where the runner stands); runs go between the two.
 /// </summary>
 public class BatsmanScript : MonoBehaviour
 {
@@ -22,28 +27,252 @@ public class BatsmanScript : MonoBehaviour
 
 	public delegate void CurrentState();
 
-	public void setCurrentStateTo(BATSMAN_STATES state)
+	/// <summary>
+	/// Units per second between the wickets, and walking on and off the ground.
+	/// </summary>
+	internal const float RunSpeed = 30f;
+	internal const float WalkSpeed = 9f;
+
+	Animation animaton;
+	Collider batTrigger;
+	Vector3 runFrom;
+	Vector3 runTo;
+
+	/// <summary>
+	/// Chance in 100, by DifficultyIndex, that the computer plays at a ball rather than leaving it.
+	/// </summary>
+	static readonly int[] shotChance = { 55, 70, 85 };
+
+	/// <summary>
+	/// The shots the computer picks from, by BALL_LENGTH_TYPES.
+	/// </summary>
+	static readonly BATSMAN_STATES[][] shotsByLength = {
+		new BATSMAN_STATES[] { BATSMAN_STATES.STRAIGHT_DRIVE, BATSMAN_STATES.ON_DRIVE, BATSMAN_STATES.LEG_GLANCE, BATSMAN_STATES.BYE_AREA },
+		new BATSMAN_STATES[] { BATSMAN_STATES.COVER_DRIVE, BATSMAN_STATES.OFF_DRIVE, BATSMAN_STATES.STRAIGHT_DRIVE, BATSMAN_STATES.ON_DRIVE, BATSMAN_STATES.BIG_SHOT },
+		new BATSMAN_STATES[] { BATSMAN_STATES.COVER_DRIVE, BATSMAN_STATES.SQUARE_CUT, BATSMAN_STATES.LATE_CUT, BATSMAN_STATES.LEG_GLANCE, BATSMAN_STATES.PULL, BATSMAN_STATES.BIG_SHOT },
+		new BATSMAN_STATES[] { BATSMAN_STATES.PULL, BATSMAN_STATES.HOOK, BATSMAN_STATES.SQUARE_CUT, BATSMAN_STATES.LATE_CUT },
+		new BATSMAN_STATES[] { BATSMAN_STATES.HOOK, BATSMAN_STATES.PULL, BATSMAN_STATES.BYE_AREA }
+	};
+
+	/// <summary>
+	/// Per shot, HOOK to PULL: the yaw in degrees from straight down the pitch as a right-hander sees
+	/// it (positive to his off side, his right), the loft in degrees and the strength (the length of
+	/// shotDirection, which scales the ball's shot force).
+	/// </summary>
+	static readonly float[] shotYaw = { -110f, -150f, 170f, 135f, 90f, 45f, 20f, 0f, -20f, 0f, -80f };
+	static readonly float[] shotLoft = { 14f, 4f, 5f, 4f, 5f, 5f, 5f, 6f, 5f, 32f, 8f };
+	static readonly float[] shotPower = { 0.9f, 0.6f, 0.5f, 0.7f, 0.9f, 0.9f, 0.9f, 0.9f, 0.9f, 1f, 0.9f };
+
+	private static BatsmanScript _instance = null;
+
+	/// <summary>
+	/// Only one of the two batsmen is active at a time, so a cached one that is no longer active is
+	/// looked up again.
+	/// </summary>
+	public static BatsmanScript SharedInstance
 	{
+		get
+		{
+			if (_instance == null || !_instance.gameObject.activeInHierarchy)
+			{
+				_instance = FindObjectOfType(typeof(BatsmanScript)) as BatsmanScript;
+			}
+			return _instance;
+		}
 	}
 
+	float dbgT;
+	void Update()
+	{
+		if (Time.time - dbgT > 0.25f && BallScript.SharedInstance != null && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY) { dbgT = Time.time; Debug.Log("DBG t=" + Time.time.ToString("0.00") + " ball=" + BallScript.SharedInstance.transform.position + " v=" + BallScript.SharedInstance.rigidbody.velocity + " bat=" + currentState + " pos=" + transform.position + " ins=" + insideCrease + " runs=" + RunningRuns + " AI=" + InGamecontroller.SharedInstance.AIRunDecision + " trig=" + (batTrigger != null && batTrigger.enabled)); }
+		if (_currentState != null && GameStates.currentState == GAME_STATE.INGAME)
+		{
+			_currentState();
+		}
+	}
+
+	public void setCurrentStateTo(BATSMAN_STATES state)
+	{
+		currentState = state;
+
+		switch (currentState)
+		{
+		case BATSMAN_STATES.IDLE_TAP:
+		case BATSMAN_STATES.SKIP_SHOT:
+			_currentState = new CurrentState(idle);
+			break;
+
+		case BATSMAN_STATES.HOOK:
+		case BATSMAN_STATES.LEG_GLANCE:
+		case BATSMAN_STATES.BYE_AREA:
+		case BATSMAN_STATES.LATE_CUT:
+		case BATSMAN_STATES.SQUARE_CUT:
+		case BATSMAN_STATES.COVER_DRIVE:
+		case BATSMAN_STATES.OFF_DRIVE:
+		case BATSMAN_STATES.STRAIGHT_DRIVE:
+		case BATSMAN_STATES.ON_DRIVE:
+		case BATSMAN_STATES.BIG_SHOT:
+		case BATSMAN_STATES.PULL:
+			_currentState = new CurrentState(playShot);
+			batTrigger.enabled = true;
+			break;
+
+		case BATSMAN_STATES.RUN:
+			_currentState = new CurrentState(run);
+			runFrom = isBatsmanAtKeeperEnd ? creasePosition(0) : creasePosition(1);
+			runTo = isBatsmanAtKeeperEnd ? creasePosition(1) : creasePosition(0);
+			leaveCrease();
+			break;
+
+		case BATSMAN_STATES.CANCEL_RUN:
+			if (insideCrease)
+			{
+				_currentState = null;
+				break;
+			}
+			_currentState = new CurrentState(run);
+			Vector3 turnBackTo = runFrom;
+			runFrom = runTo;
+			runTo = turnBackTo;
+			leaveCrease();
+			break;
+
+		case BATSMAN_STATES.DISSAPOINTMENT:
+			_currentState = new CurrentState(dissapointment);
+			break;
+
+		case BATSMAN_STATES.EXIT_GROUND:
+			_currentState = new CurrentState(exitGround);
+			break;
+
+		case BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1:
+		case BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_2:
+			_currentState = new CurrentState(enterGround);
+			transform.position = InGamecontroller.SharedInstance.BatsManEnterPosition.position;
+			break;
+
+		default:
+			_currentState = null;
+			break;
+		}
+		animaton.CrossFade(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state].name);
+	}
+
+	/// <summary>
+	/// Puts the batsman back at his crease for the next ball, after making a pending strike change:
+	/// one from an odd number of runs (not when he is out: those runs are taken back) and one from
+	/// the over's end. While the batsmen walk in, the details taken on the select screen are taken
+	/// again (entering the ground clears them) and he walks in instead.
+	/// </summary>
 	public void StartBatsMan()
 	{
+		Debug.Log("DBG StartBatsMan state=" + InGamecontroller.SharedInstance.currentState + " striker=" + (BatsmanObject == null ? "-" : BatsmanObject.Name) + " runner=" + (RunnerObject == null ? "-" : RunnerObject.Name) + " runs=" + RunningRuns + " sc=" + isStrikeChanged + " out=" + isBatsManOut + " obj=" + name);
+		if (animaton == null)
+		{
+			animaton = gameObject.animation;
+			foreach (Collider childCollider in GetComponentsInChildren<Collider>(true))
+			{
+				if (childCollider.tag == "Bat")
+				{
+					batTrigger = childCollider;
+				}
+			}
+		}
+
+		if (!isBatsManOut && RunningRuns % 2 == 1)
+		{
+			StrikeChange();
+		}
+		if (isStrikeChanged)
+		{
+			StrikeChange();
+			isStrikeChanged = false;
+		}
+		RunningRuns = 0;
+		insideCrease = true;
+		isBatsmanAtCreaseEndLine = true;
+		isBatsmanAtKeeperEnd = true;
+		setShotSpeed = false;
+		batTrigger.enabled = false;
+
+		transform.position = creasePosition(0);
+		faceTowards(creasePosition(1));
+		if (InGamecontroller.SharedInstance.currentState == INGAME_STATES.BATSMAN_ENTERING_GROUND)
+		{
+			if (BatsmanObject == null)
+			{
+				setBatsManDetailsObject();
+			}
+			setCurrentStateTo(Random.Range(0, 2) == 0 ? BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1 : BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_2);
+		}
+		else
+		{
+			setCurrentStateTo(BATSMAN_STATES.IDLE_TAP);
+		}
 	}
 
 	public void StrikeChange()
 	{
+		Player_Details striker = BatsmanObject;
+		BatsmanObject = RunnerObject;
+		RunnerObject = striker;
+		if (BatsmanObject != null)
+		{
+			batsManType = BatsmanObject.batsManType;
+		}
 	}
 
+	/// <summary>
+	/// Takes the striker (GameManager.BatsManIndex) from the batting team and, when there is no
+	/// runner yet, the runner (RunnerIndex), and marks them unavailable. After a wicket the striker
+	/// is the batsman who is out (a run out at the far end changes strike first), so he is the one
+	/// replaced.
+	/// </summary>
 	public void setBatsManDetailsObject()
 	{
+		List<Player_Details> battingTeam = PlayerPrefs.GetInt("isPlayerBatting") == 1 ? GameManager.SharedInstance.PlayerTeam : GameManager.SharedInstance.OpponentTeam;
+		BatsmanObject = battingTeam[GameManager.SharedInstance.BatsManIndex];
+		BatsmanObject.isAvailable = false;
+		if (RunnerObject == null)
+		{
+			RunnerObject = battingTeam[GameManager.SharedInstance.RunnerIndex];
+			RunnerObject.isAvailable = false;
+		}
+		batsManType = BatsmanObject.batsManType;
+		isBatsManOut = false;
 	}
 
+	/// <summary>
+	/// The ball has pitched: the shot now about to be played may meet it, until it touches the bat.
+	/// </summary>
 	public void BallTriggerEvent()
 	{
+		setShotSpeed = true;
 	}
 
+	/// <summary>
+	/// The computer's batsman plays a shot that suits the ball's length, or leaves it.
+	/// </summary>
 	public void OpponentHandler()
 	{
+		if (Random.Range(0, 100) < shotChance[PlayerPrefs.GetInt("DifficultyIndex")])
+		{
+			BATSMAN_STATES[] shots = shotsByLength[(int)BallIndicatorScript.SharedInstance.ballLenghtType];
+			BATSMAN_STATES shot = shots[Random.Range(0, shots.Length)];
+			float yaw = (shot == BATSMAN_STATES.BIG_SHOT) ? Random.Range(-60f, 60f) : shotYaw[(int)shot] + Random.Range(-15f, 15f);
+			if (batsManType == BATSMAN_TYPE.LH_BATSMAN)
+			{
+				yaw = -yaw;
+			}
+			shotDirection = transform.rotation * Quaternion.Euler(-shotLoft[(int)shot], yaw, 0) * Vector3.forward * shotPower[(int)shot] * Random.Range(0.75f, 1f);
+			setCurrentStateTo(shot);
+			Debug.Log("DBG shot " + shot + " len=" + BallIndicatorScript.SharedInstance.ballLenghtType + " dir=" + shotDirection + " ball=" + BallScript.SharedInstance.transform.position);
+		}
+		else
+		{
+			setCurrentStateTo(BATSMAN_STATES.SKIP_SHOT);
+			Debug.Log("DBG leave len=" + BallIndicatorScript.SharedInstance.ballLenghtType);
+		}
 	}
 
 	public void BatsManOnGUI()
@@ -54,17 +283,103 @@ public class BatsmanScript : MonoBehaviour
 	{
 	}
 
-	private static BatsmanScript _instance = null;
-
-	public static BatsmanScript SharedInstance
+	/// <summary>
+	/// The bat is live while the shot is played and the ball has not touched it yet.
+	/// </summary>
+	void playShot()
 	{
-		get
+		if (!setShotSpeed || !animaton.isPlaying)
 		{
-			if (_instance == null)
-			{
-				_instance = FindObjectOfType(typeof(BatsmanScript)) as BatsmanScript;
-			}
-			return _instance;
+			batTrigger.enabled = false;
 		}
+		if (!animaton.isPlaying)
+		{
+			setCurrentStateTo(BATSMAN_STATES.IDLE_TAP);
+		}
+	}
+
+	void leaveCrease()
+	{
+		insideCrease = false;
+		isBatsmanAtCreaseEndLine = false;
+		batTrigger.enabled = false;
+		faceTowards(runTo);
+		Runner.SharedInstance.setCurrentStateTo(currentState);
+	}
+
+	/// <summary>
+	/// Runs to runTo. Reaching it completes a run (not a cancelled one), which adds one to the team,
+	/// the striker and RunningRuns.
+	/// </summary>
+	void run()
+	{
+		transform.position = Vector3.MoveTowards(transform.position, runTo, RunSpeed * Time.deltaTime);
+		isBatsmanAtKeeperEnd = Vector3.Distance(transform.position, creasePosition(0)) < Vector3.Distance(transform.position, creasePosition(1));
+		if (transform.position == runTo)
+		{
+			if (currentState == BATSMAN_STATES.RUN)
+			{
+				RunningRuns++;
+				InGamecontroller.SharedInstance.CurrentMatchRuns++;
+				BatsmanObject.BatsmanRuns++;
+				Debug.Log("DBG run completed " + RunningRuns + " team " + InGamecontroller.SharedInstance.CurrentMatchRuns);
+			}
+			insideCrease = true;
+			isBatsmanAtCreaseEndLine = true;
+			faceTowards(runFrom);
+			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+		}
+	}
+
+	void dissapointment()
+	{
+		if (!animaton.isPlaying)
+		{
+			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.BATSMAN_EXIT_GROUND);
+		}
+	}
+
+	void exitGround()
+	{
+		if (walkTo(InGamecontroller.SharedInstance.ExitPosition.position))
+		{
+			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+		}
+	}
+
+	/// <summary>
+	/// Once at his crease the openers' walk in is over and the bowler is chosen, as the Skip button
+	/// of InGamecontroller.EnteringGroundState does.
+	/// </summary>
+	void enterGround()
+	{
+		if (walkTo(creasePosition(0)))
+		{
+			faceTowards(creasePosition(1));
+			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+			Banners.SharedInstance.DisplayBanner(BANNERS.NONE);
+			GameManager.SharedInstance.selectBowler = true;
+			GameStates.SetCurrent_State_TO(GAME_STATE.BOWLER_SELECT_SCREEN);
+		}
+	}
+
+	bool walkTo(Vector3 target)
+	{
+		faceTowards(target);
+		transform.position = Vector3.MoveTowards(transform.position, target, WalkSpeed * Time.deltaTime);
+		return transform.position == target;
+	}
+
+	void faceTowards(Vector3 target)
+	{
+		transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
+	}
+
+	/// <summary>
+	/// 0 is the striker's crease at the keeper's end, 1 the runner's at the bowler's end.
+	/// </summary>
+	internal static Vector3 creasePosition(int end)
+	{
+		return InGamecontroller.SharedInstance.RunPositons[end].position;
 	}
 }

@@ -257,6 +257,9 @@ public class BowlerScript : MonoBehaviour {
 
 	public void runCycle () 
 	{
+		if(animation_Parent[animation_Parent.clip.name].normalizedTime >= ballReleaseNormalizedTime){
+			setCurrentStateTo(BOWLER_STATES.THROWBALL);
+		}
 	}
 
     IEnumerator waitToThrowBall(float sec){

@@ -2109,7 +2109,7 @@ public class GameManager : MonoBehaviour
 				BatsMan_Selected_plate_y = y + BatsManIndex * 27 + 2;				
 				// The screen moves on automatically after 4 s unless Continue fires first and
 				// stops the coroutine.
-				setGameStateAfter(OverChange == true? GAME_STATE.INGAME : GAME_STATE.BATSMAN_SELECT_SCREEN, 4);
+				setGameStateAfter(OverChange == true? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME, 4);
 				selectBatsman = false;		
 				Player_Available.Clear();
 				Player_Available = null;		
@@ -2219,7 +2219,7 @@ public class GameManager : MonoBehaviour
 			// on.
 			StopAllCoroutines();
 			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
-			GameStates.SetCurrent_State_TO(OverChange == true? GAME_STATE.INGAME : GAME_STATE.BATSMAN_SELECT_SCREEN);
+			GameStates.SetCurrent_State_TO(OverChange == true? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME);
 		}
 	}
 	

@@ -1113,6 +1113,12 @@ public class InGamecontroller : MonoBehaviour
 				showPlayerSelectScreenAtStart	  = true;
 				GameStates.SetCurrent_State_TO(GAME_STATE.START_BATSMAN_SELECT_SCREEN);
 				break;
+			case INGAME_STATES.PLAYER_SELECTION_SCREEN:
+				setCurrentInGameStateTo(INGAME_STATES.BATSMAN_ENTERING_GROUND);
+				break;
+			case INGAME_STATES.PITCH_LOADING:
+				setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
+				break;
 		
 		case INGAME_STATES.BOWLER_RETURN_BACK:
 				_currentState						= new CurrentState(bowlerReturnBack);
@@ -1257,6 +1263,10 @@ public class InGamecontroller : MonoBehaviour
 					takeRunDecision					= false;
 					break;
 		
+		case INGAME_STATES.BATSMAN_BOWLED:
+		case INGAME_STATES.BATSMAN_CATCHED:
+					setCurrentInGameStateTo(INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE);
+					break;
 		case INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE:
 					_currentState					= new CurrentState(dissapointMent);
 					resetPlayers();
@@ -1486,7 +1496,7 @@ public class InGamecontroller : MonoBehaviour
 						FieldingIndex					= FieldingIndex - 1;
 						// Going left past the start wraps to the last layout of the first half,
 						// index 9.
-						if(FieldingIndex <= 0)
+						if(FieldingIndex < 0)
 						{
 							FieldingIndex				= FieldingPositions.Length / 2 - 1;
 						}
@@ -1498,7 +1508,7 @@ public class InGamecontroller : MonoBehaviour
 					if(gui.Button(734,400,43,39,IMAGE_TYPE.BTN_INGAME_LEFT_ARROW_NORMAL,IMAGE_TYPE.BTN_INGAME_LEFT_ARROW_ACTIVE,null,""))
 					{
 						FieldingIndex					= FieldingIndex - 1;
-						if(FieldingIndex <= 0)
+						if(FieldingIndex < 0)
 						{
 							FieldingIndex				= FieldingPositions.Length / 2 - 1;
 						}

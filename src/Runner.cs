@@ -1,21 +1,20 @@
+// The non-striking batsman: standing at the bowler's end, walking in with the striker and running with him.
 using UnityEngine;
 
 /// <summary>
-/// The non-striking batsman at the bowler's end.
+/// The non-striking batsman at the bowler's end (InGamecontroller.RunPositons[1]). He runs with
+/// the striker: BatsmanScript passes him its RUN and CANCEL_RUN.
 /// </summary>
 public class Runner : MonoBehaviour
 {
-	public void StartRunner()
-	{
-	}
+	public BATSMAN_STATES currentState;
+	public CurrentState _currentState;
 
-	public void spawnRunner()
-	{
-	}
+	public delegate void CurrentState();
 
-	public void setCurrentStateTo(BATSMAN_STATES state)
-	{
-	}
+	Animation animaton;
+	Vector3 runFrom;
+	Vector3 runTo;
 
 	private static Runner _instance = null;
 
@@ -29,5 +28,106 @@ public class Runner : MonoBehaviour
 			}
 			return _instance;
 		}
+	}
+
+	void Update()
+	{
+		if (_currentState != null && GameStates.currentState == GAME_STATE.INGAME)
+		{
+			_currentState();
+		}
+	}
+
+	/// <summary>
+	/// Back at his crease for the next ball, or walking in with the openers. The vampire power turns
+	/// his collider and controller off for one ball; they come back on here.
+	/// </summary>
+	public void StartRunner()
+	{
+		if (animaton == null)
+		{
+			animaton = gameObject.animation;
+		}
+		transform.collider.enabled = true;
+		transform.GetComponent<CharacterController>().enabled = true;
+		if (InGamecontroller.SharedInstance.currentState == INGAME_STATES.BATSMAN_ENTERING_GROUND)
+		{
+			setCurrentStateTo(Random.Range(0, 2) == 0 ? BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1 : BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_2);
+		}
+		else
+		{
+			setCurrentStateTo(BATSMAN_STATES.RUNNER_STAND);
+		}
+	}
+
+	public void spawnRunner()
+	{
+	}
+
+	public void setCurrentStateTo(BATSMAN_STATES state)
+	{
+		currentState = state;
+
+		switch (currentState)
+		{
+		case BATSMAN_STATES.RUNNER_STAND:
+			_currentState = null;
+			transform.position = BatsmanScript.creasePosition(1);
+			faceTowards(BatsmanScript.creasePosition(0));
+			break;
+
+		case BATSMAN_STATES.RUN:
+			_currentState = new CurrentState(run);
+			bool atKeeperEnd = Vector3.Distance(transform.position, BatsmanScript.creasePosition(0)) < Vector3.Distance(transform.position, BatsmanScript.creasePosition(1));
+			runFrom = BatsmanScript.creasePosition(atKeeperEnd ? 0 : 1);
+			runTo = BatsmanScript.creasePosition(atKeeperEnd ? 1 : 0);
+			faceTowards(runTo);
+			break;
+
+		case BATSMAN_STATES.CANCEL_RUN:
+			_currentState = new CurrentState(run);
+			Vector3 turnBackTo = runFrom;
+			runFrom = runTo;
+			runTo = turnBackTo;
+			faceTowards(runTo);
+			break;
+
+		case BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1:
+		case BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_2:
+			_currentState = new CurrentState(enterGround);
+			transform.position = InGamecontroller.SharedInstance.RunnerEnterPosition.position;
+			break;
+
+		default:
+			_currentState = null;
+			break;
+		}
+		animaton.CrossFade(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state].name);
+	}
+
+	void run()
+	{
+		transform.position = Vector3.MoveTowards(transform.position, runTo, BatsmanScript.RunSpeed * Time.deltaTime);
+		if (transform.position == runTo)
+		{
+			faceTowards(runFrom);
+			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+		}
+	}
+
+	void enterGround()
+	{
+		Vector3 crease = BatsmanScript.creasePosition(1);
+		faceTowards(crease);
+		transform.position = Vector3.MoveTowards(transform.position, crease, BatsmanScript.WalkSpeed * Time.deltaTime);
+		if (transform.position == crease)
+		{
+			setCurrentStateTo(BATSMAN_STATES.RUNNER_STAND);
+		}
+	}
+
+	void faceTowards(Vector3 target)
+	{
+		transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
 	}
 }

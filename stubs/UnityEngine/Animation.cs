@@ -58,7 +58,7 @@ namespace UnityEngine {
 			return s ?? this[clip.name];
 		}
 
-		internal override void EngineStart() { if (playAutomatically && clip != null) Play(); }
+		internal override void EngineEnable() { if (playAutomatically && clip != null) Play(); }
 		internal override void Cloned() { states = states.Select(s => s.Copy()).ToList(); }
 		internal void Advance(float dt) {
 			foreach (var s in states) {

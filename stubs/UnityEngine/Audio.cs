@@ -21,7 +21,7 @@ namespace UnityEngine {
 		public void Stop() { playing = false; time = 0; }
 		public void Pause() => playing = false;
 		public void PlayOneShot(AudioClip c, float volumeScale = 1) { }
-		internal override void EngineStart() { if (playOnAwake && clip != null && !playing) Play(); }
+		internal override void EngineEnable() { if (playOnAwake && clip != null && !playing) Play(); }
 		internal override void Cloned() => playing = false;
 		internal void Advance(float dt) {
 			if (!playing) return;

@@ -41,7 +41,7 @@ namespace UnityEngine {
 				if (value) Engine.Call(m, "OnEnable"); else Engine.Call(m, "OnDisable");
 			}
 		}
-		internal virtual void EngineStart() { }
+		internal virtual void EngineEnable() { }
 	}
 
 	public class MonoBehaviour : Behaviour {

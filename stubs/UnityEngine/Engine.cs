@@ -56,7 +56,7 @@ namespace UnityEngine {
 				foreach (var b in list)
 					if (!b.started && b.awoken && Runs(b)) {
 						b.started = true;
-						if (b is MonoBehaviour m) Call(m, "Start"); else b.EngineStart();
+						if (b is MonoBehaviour m) Call(m, "Start");
 					}
 				if (Time.timeScale > 0) {
 					fixedAcc += dt;

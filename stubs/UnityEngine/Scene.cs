@@ -84,7 +84,7 @@ namespace UnityEngine {
 		static void Awaken(Behaviour b) {
 			if (b.awoken || !Live(b) || !b.go.activeInHierarchy) return;
 			b.awoken = true;
-			if (!(b is MonoBehaviour m)) return;
+			if (!(b is MonoBehaviour m)) { if (b._enabled) b.EngineEnable(); return; }
 			defer++;
 			try {
 				Call(m, "Awake");
@@ -96,6 +96,7 @@ namespace UnityEngine {
 		internal static void Enable(Behaviour b) {
 			if (!b.awoken) { if (built == null) Awaken(b); }
 			else if (b._enabled && b is MonoBehaviour m) Call(m, "OnEnable");
+			else if (b._enabled) b.EngineEnable();
 		}
 		internal static void Disable(Behaviour b) {
 			if (!(b is MonoBehaviour m) || !b.awoken) return;
