@@ -60,7 +60,7 @@ public class BatsmanScript : MonoBehaviour
 	/// shotDirection, which scales the ball's shot force).
 	/// </summary>
 	static readonly float[] shotYaw = { -110f, -150f, 170f, 135f, 90f, 45f, 20f, 0f, -20f, 0f, -80f };
-	static readonly float[] shotLoft = { 14f, 4f, 5f, 4f, 5f, 5f, 5f, 6f, 5f, 32f, 8f };
+	static readonly float[] shotLoft = { 8f, 1f, 1f, 1f, 1f, 1f, 1f, 2f, 1f, 25f, 3f };
 	static readonly float[] shotPower = { 0.9f, 0.6f, 0.5f, 0.7f, 0.9f, 0.9f, 0.9f, 0.9f, 0.9f, 1f, 0.9f };
 
 	private static BatsmanScript _instance = null;
@@ -81,16 +81,19 @@ public class BatsmanScript : MonoBehaviour
 		}
 	}
 
-	float dbgT;
 	void Update()
 	{
-		if (Time.time - dbgT > 0.25f && BallScript.SharedInstance != null && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY) { dbgT = Time.time; Debug.Log("DBG t=" + Time.time.ToString("0.00") + " ball=" + BallScript.SharedInstance.transform.position + " v=" + BallScript.SharedInstance.rigidbody.velocity + " bat=" + currentState + " pos=" + transform.position + " ins=" + insideCrease + " runs=" + RunningRuns + " AI=" + InGamecontroller.SharedInstance.AIRunDecision + " trig=" + (batTrigger != null && batTrigger.enabled)); }
 		if (_currentState != null && GameStates.currentState == GAME_STATE.INGAME)
 		{
 			_currentState();
 		}
 	}
 
+	/// <summary>
+	/// Each state plays the clip named after it. RUN from a crease runs to the other one; between
+	/// the wickets RUN and CANCEL_RUN turn him round (so Take Run after Cancel Run goes on with the
+	/// run), and CANCEL_RUN at a crease leaves him standing.
+	/// </summary>
 	public void setCurrentStateTo(BATSMAN_STATES state)
 	{
 		currentState = state;
@@ -118,22 +121,24 @@ public class BatsmanScript : MonoBehaviour
 			break;
 
 		case BATSMAN_STATES.RUN:
-			_currentState = new CurrentState(run);
-			runFrom = isBatsmanAtKeeperEnd ? creasePosition(0) : creasePosition(1);
-			runTo = isBatsmanAtKeeperEnd ? creasePosition(1) : creasePosition(0);
-			leaveCrease();
-			break;
-
 		case BATSMAN_STATES.CANCEL_RUN:
-			if (insideCrease)
+			if (insideCrease && currentState == BATSMAN_STATES.CANCEL_RUN)
 			{
-				_currentState = null;
-				break;
+				setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+				return;
 			}
 			_currentState = new CurrentState(run);
-			Vector3 turnBackTo = runFrom;
-			runFrom = runTo;
-			runTo = turnBackTo;
+			if (insideCrease)
+			{
+				runFrom = creasePosition(isBatsmanAtKeeperEnd ? 0 : 1);
+				runTo = creasePosition(isBatsmanAtKeeperEnd ? 1 : 0);
+			}
+			else
+			{
+				Vector3 turnBackTo = runFrom;
+				runFrom = runTo;
+				runTo = turnBackTo;
+			}
 			leaveCrease();
 			break;
 
@@ -160,13 +165,13 @@ public class BatsmanScript : MonoBehaviour
 
 	/// <summary>
 	/// Puts the batsman back at his crease for the next ball, after making a pending strike change:
-	/// one from an odd number of runs (not when he is out: those runs are taken back) and one from
-	/// the over's end. While the batsmen walk in, the details taken on the select screen are taken
-	/// again (entering the ground clears them) and he walks in instead.
+	/// one from an odd number of runs and one from the over's end. While he is out neither is made
+	/// (his runs are taken back; the over's change waits for the new batsman). The last ball's run
+	/// decision is over too. While the batsmen walk in, the details taken on the select screen are
+	/// taken again (entering the ground clears them) and he walks in instead.
 	/// </summary>
 	public void StartBatsMan()
 	{
-		Debug.Log("DBG StartBatsMan state=" + InGamecontroller.SharedInstance.currentState + " striker=" + (BatsmanObject == null ? "-" : BatsmanObject.Name) + " runner=" + (RunnerObject == null ? "-" : RunnerObject.Name) + " runs=" + RunningRuns + " sc=" + isStrikeChanged + " out=" + isBatsManOut + " obj=" + name);
 		if (animaton == null)
 		{
 			animaton = gameObject.animation;
@@ -179,16 +184,20 @@ public class BatsmanScript : MonoBehaviour
 			}
 		}
 
-		if (!isBatsManOut && RunningRuns % 2 == 1)
+		if (!isBatsManOut)
 		{
-			StrikeChange();
-		}
-		if (isStrikeChanged)
-		{
-			StrikeChange();
-			isStrikeChanged = false;
+			if (RunningRuns % 2 == 1)
+			{
+				StrikeChange();
+			}
+			if (isStrikeChanged)
+			{
+				StrikeChange();
+				isStrikeChanged = false;
+			}
 		}
 		RunningRuns = 0;
+		InGamecontroller.SharedInstance.AIRunDecision = false;
 		insideCrease = true;
 		isBatsmanAtCreaseEndLine = true;
 		isBatsmanAtKeeperEnd = true;
@@ -264,14 +273,12 @@ public class BatsmanScript : MonoBehaviour
 			{
 				yaw = -yaw;
 			}
-			shotDirection = transform.rotation * Quaternion.Euler(-shotLoft[(int)shot], yaw, 0) * Vector3.forward * shotPower[(int)shot] * Random.Range(0.75f, 1f);
+			shotDirection = transform.rotation * Quaternion.Euler(-shotLoft[(int)shot], yaw, 0) * Vector3.forward * shotPower[(int)shot] * Random.Range(0.4f, 1f);
 			setCurrentStateTo(shot);
-			Debug.Log("DBG shot " + shot + " len=" + BallIndicatorScript.SharedInstance.ballLenghtType + " dir=" + shotDirection + " ball=" + BallScript.SharedInstance.transform.position);
 		}
 		else
 		{
 			setCurrentStateTo(BATSMAN_STATES.SKIP_SHOT);
-			Debug.Log("DBG leave len=" + BallIndicatorScript.SharedInstance.ballLenghtType);
 		}
 	}
 
@@ -308,8 +315,8 @@ public class BatsmanScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs to runTo. Reaching it completes a run (not a cancelled one), which adds one to the team,
-	/// the striker and RunningRuns.
+	/// Runs to runTo. Reaching it completes a run (not a cancelled one, nor one made after the ball
+	/// is dead), which adds one to the team, the striker and RunningRuns.
 	/// </summary>
 	void run()
 	{
@@ -317,12 +324,11 @@ public class BatsmanScript : MonoBehaviour
 		isBatsmanAtKeeperEnd = Vector3.Distance(transform.position, creasePosition(0)) < Vector3.Distance(transform.position, creasePosition(1));
 		if (transform.position == runTo)
 		{
-			if (currentState == BATSMAN_STATES.RUN)
+			if (currentState == BATSMAN_STATES.RUN && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY)
 			{
 				RunningRuns++;
 				InGamecontroller.SharedInstance.CurrentMatchRuns++;
 				BatsmanObject.BatsmanRuns++;
-				Debug.Log("DBG run completed " + RunningRuns + " team " + InGamecontroller.SharedInstance.CurrentMatchRuns);
 			}
 			insideCrease = true;
 			isBatsmanAtCreaseEndLine = true;

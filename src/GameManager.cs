@@ -423,7 +423,7 @@ public class GameManager : MonoBehaviour
 	void OnApplicationFocus (bool pauseStatus)
 	{
 		print ("pausestatus" + pauseStatus);
-		if (pauseStatus && SharedInstance != null && GameStates.currentState == GAME_STATE.INGAME)
+		if (!pauseStatus && SharedInstance != null && GameStates.currentState == GAME_STATE.INGAME)
 		{
 			GameStates.SetCurrent_State_TO( GAME_STATE.PAUSE_MENU);
 		}	

@@ -77,18 +77,19 @@ public class Runner : MonoBehaviour
 			break;
 
 		case BATSMAN_STATES.RUN:
-			_currentState = new CurrentState(run);
-			bool atKeeperEnd = Vector3.Distance(transform.position, BatsmanScript.creasePosition(0)) < Vector3.Distance(transform.position, BatsmanScript.creasePosition(1));
-			runFrom = BatsmanScript.creasePosition(atKeeperEnd ? 0 : 1);
-			runTo = BatsmanScript.creasePosition(atKeeperEnd ? 1 : 0);
-			faceTowards(runTo);
-			break;
-
 		case BATSMAN_STATES.CANCEL_RUN:
 			_currentState = new CurrentState(run);
-			Vector3 turnBackTo = runFrom;
-			runFrom = runTo;
-			runTo = turnBackTo;
+			if (transform.position == BatsmanScript.creasePosition(0) || transform.position == BatsmanScript.creasePosition(1))
+			{
+				runFrom = transform.position;
+				runTo = BatsmanScript.creasePosition(transform.position == BatsmanScript.creasePosition(0) ? 1 : 0);
+			}
+			else
+			{
+				Vector3 turnBackTo = runFrom;
+				runFrom = runTo;
+				runTo = turnBackTo;
+			}
 			faceTowards(runTo);
 			break;
 

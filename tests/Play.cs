@@ -81,4 +81,74 @@ public abstract class Play : IDisposable
 		Engine.Tap(x, y);
 		Engine.Frame();
 	}
+
+	/// <summary>
+	/// Lets frames pass until the condition holds; fails after the given game seconds.
+	/// </summary>
+	protected void Until(Func<bool> condition, float seconds = 30f)
+	{
+		for (int frame = 0; !condition(); frame++)
+		{
+			Assert.True(frame * 0.02f < seconds, "timed out at " + GameStates.currentState + " / " + (InGamecontroller.SharedInstance != null ? InGamecontroller.SharedInstance.currentState.ToString() : "no match"));
+			Engine.Frame();
+		}
+	}
+
+	protected INGAME_STATES MatchState
+	{
+		get { return InGamecontroller.SharedInstance.currentState; }
+	}
+
+	/// <summary>
+	/// From the main menu: Quick Match with the first teams, 3 overs, and the given play-mode button; the match level loads.
+	/// </summary>
+	protected void StartMatch(string playModeButton, int seed = 1)
+	{
+		ToMainMenu();
+		UnityEngine.Random.seed = seed;
+		Tap("BTN_QUICK_MATCH_NORMAL");
+		Tap("BTN_CONTINUE_NORMAL");
+		Tap("BTN_CONTINUE_NORMAL");
+		Tap(playModeButton);
+		Until(() => InGamecontroller.SharedInstance != null && MatchState == INGAME_STATES.SHOW_ENTIRE_GROUND_VIEW);
+	}
+
+	/// <summary>
+	/// A bowling-only match from the start to the player's first ball: the target, the computer's openers walking
+	/// in, the player's bowler, and past the bowling tutorial.
+	/// </summary>
+	protected void ToFirstBall(int seed = 1)
+	{
+		StartMatch("BTN_BOWLING_ONLY_NORMAL", seed);
+		Tap("BTN_SKIP_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND);
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN);
+		Engine.Frame();
+		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		if (MatchState == INGAME_STATES.TUTORIAL_BOWLING)
+		{
+			Tap("BTN_SKIP_NORMAL");
+		}
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH);
+	}
+
+	/// <summary>
+	/// The player bowls one ball: taps the pitch view, places and confirms the cursor at (x, y), stops the speed
+	/// gauge (in its no-ball slice when asked) and the spin arrows; returns when the delivery has been bowled.
+	/// </summary>
+	protected void Bowl(float x = 480, float y = 360, bool noBall = false)
+	{
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH);
+		Tap(480, 200);
+		Until(() => MatchState == INGAME_STATES.SET_BALL_CURSOR);
+		Tap(x, y);
+		Until(() => MatchState == INGAME_STATES.SET_BOWLING_SPEED);
+		Until(() => (Mathf.PingPong(Time.time + 0.04f, 1) < 0.14f) == noBall);
+		Tap(480, 200);
+		Until(() => MatchState == INGAME_STATES.SET_SPIN_DIR);
+		Tap(480, 200);
+		Until(() => MatchState == INGAME_STATES.START_BOWLING);
+	}
 }

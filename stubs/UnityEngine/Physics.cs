@@ -32,7 +32,9 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
+		public bool useGravity = true;
+		bool kinematic;
+		public bool isKinematic { get => kinematic; set { kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; } }
 		public float mass = 1, drag;
 		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
 		public void AddForce(Vector3 f, ForceMode mode) {

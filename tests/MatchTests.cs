@@ -1,0 +1,142 @@
+// The match jobs with the player bowling to the computer's batsman (J11-J13, J15, J22, and J7/J8 in a match).
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MatchTests : Play
+{
+	[Fact]
+	public void OpeningFliesOverTheGroundThenShowsTheTarget()
+	{
+		StartMatch("BTN_BOWLING_ONLY_NORMAL");
+		Engine.Frame();
+		Assert.Contains(Engine.EnabledCameras(), camera => camera.name == "EntireGroundViewCamera");
+		Assert.True(Shows("BTN_SKIP_NORMAL"));
+		Until(() => MatchState == INGAME_STATES.TARGET_SCREEN, 10f);
+		Engine.Frame();
+		int target = InGamecontroller.SharedInstance.TargetRuns;
+		Assert.InRange(target, 17, 23);
+		Assert.True(ShowsText("NEED " + target + " RUNS TO WIN"));
+	}
+
+	[Fact]
+	public void BatAndBowlTossIsWonOrChosenByTheOpponent()
+	{
+		StartMatch("BTN_BAT_BOWL_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Assert.Equal(INGAME_STATES.TOSS_SCREEN, MatchState);
+		Tap("BTN_SKIP_NORMAL");
+		Assert.Equal(INGAME_STATES.TOSS_RESULT, MatchState);
+		if (ShowsText("YOU HAVE WON THE TOSS"))
+		{
+			Tap("BTN_TOSS_BOWLING_NORMAL");
+			Assert.Equal(0, PlayerPrefs.GetInt("isPlayerBatting"));
+		}
+		else
+		{
+			Assert.True(ShowsText("OPPONENT WON AND SELECTED"));
+			Until(() => MatchState == INGAME_STATES.START_BATSMAN_SELECT_SCREEN, 5f);
+		}
+		Assert.Equal(GAME_STATE.START_BATSMAN_SELECT_SCREEN, GameStates.currentState);
+	}
+
+	[Fact]
+	public void SelectionScreensPickOpenersBowlerAndGreyTheBowlerAtHisLimit()
+	{
+		StartMatch("BTN_BOWLING_ONLY_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Engine.Frame();
+		Assert.True(ShowsText("SELECT BATSMAN"));
+		Assert.Equal(2, Drawn("TEX_SCOREBOARD_PLAYER_SELECTED").Count());
+		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND, 3f);
+		Engine.Frame();
+		Assert.Equal(GameManager.SharedInstance.OpponentTeam[0], BatsmanScript.SharedInstance.BatsmanObject);
+		Assert.Equal(GameManager.SharedInstance.OpponentTeam[1], BatsmanScript.SharedInstance.RunnerObject);
+		Assert.Contains(Engine.EnabledCameras(), camera => camera.name == "BatsmanEnteringCamera");
+		Assert.True(ShowsText(GameManager.SharedInstance.OpponentTeam[0].Name));
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN);
+		Engine.Frame();
+		Assert.True(ShowsText("SELECT BOWLER"));
+		Player_Details[] bowlers = GameManager.SharedInstance.PlayerTeam.Where(player => player.BowlerBowlingType != BOWLER_TYPE.NONE).ToArray();
+		bowlers[1].isBowlerAvailable = false;
+		Engine.Frame();
+		Assert.Single(Drawn("TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE"));
+		Tap("TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE");
+		Tap(480, 147 + 2 * 27 + 8);
+		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		Assert.Equal(bowlers[2], BowlerScript.SharedInstance.BowlerObject);
+	}
+
+	[Fact]
+	public void PlayerBowlsABallThatTheComputerFacesAndTheUmpireDecides()
+	{
+		ToFirstBall();
+		Assert.False(Shows("TEX_TUTORIAL_BOWLING"));
+		Bowl();
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH, 40f);
+		Assert.Equal(1, InGamecontroller.SharedInstance.NoOfBallsThrown);
+		Engine.Frame();
+		Assert.True(ShowsText("Overs"));
+	}
+
+	[Fact]
+	public void BowlingTutorialShowsOnTheFirstTurnOnly()
+	{
+		StartMatch("BTN_BOWLING_ONLY_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND);
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN);
+		Engine.Frame();
+		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		Assert.Equal(INGAME_STATES.TUTORIAL_BOWLING, MatchState);
+		Assert.True(Shows("TEX_TUTORIAL_BOWLING"));
+		Tap("BTN_SKIP_NORMAL");
+		Assert.Equal(INGAME_STATES.SHOW_PITCH, MatchState);
+		Assert.Equal(-1, PlayerPrefs.GetInt("showBowlingTutorial"));
+		Assert.Contains(Engine.Drawn, draw => draw.Kind == "label" && draw.Text.EndsWith(" FPS"));
+	}
+
+	[Fact]
+	public void BackKeyFocusAndBackgroundPauseTheMatchButNotTheToss()
+	{
+		StartMatch("BTN_BAT_BOWL_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Engine.Send("GameManager", "applicationDidEnterBackground", null);
+		Tap("BTN_SKIP_NORMAL");
+		Engine.Send("GameManager", "applicationDidEnterBackground", null);
+		Assert.Equal(INGAME_STATES.TOSS_RESULT, MatchState);
+		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
+		Engine.Key(KeyCode.Escape);
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+		Engine.Frame();
+		Assert.Equal(0f, Time.timeScale);
+		float time = Time.time;
+		Engine.Wait(1f);
+		Assert.Equal(time, Time.time);
+		Engine.Key(KeyCode.Escape);
+		Engine.Frame();
+		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
+		Assert.Equal(1f, Time.timeScale);
+		Engine.Focus(false);
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+		Engine.Frame();
+		Tap("BTN_PAUSE_RESUME_NORMAL");
+		if (ShowsText("YOU HAVE WON THE TOSS"))
+		{
+			Tap("BTN_TOSS_BATTING_NORMAL");
+		}
+		Until(() => GameStates.currentState == GAME_STATE.START_BATSMAN_SELECT_SCREEN, 5f);
+		Engine.Frame();
+		if (InGamecontroller.SharedInstance.isPlayerBatting)
+		{
+			Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		}
+		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND && GameStates.currentState == GAME_STATE.INGAME, 5f);
+		Engine.Send("GameManager", "applicationDidEnterBackground", null);
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+	}
+}
