@@ -1,5 +1,5 @@
-// The batsman on strike: his details and his runner's, the computer's shots, the running between the wickets and the
-// walks on and off the ground.
+// The batsman on strike: his details and his runner's, the computer's shots and the player's swiped ones, the running
+// between the wickets and the walks on and off the ground.
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -37,6 +37,20 @@ public class BatsmanScript : MonoBehaviour
 	Collider batTrigger;
 	Vector3 runFrom;
 	Vector3 runTo;
+	Vector2 swipeStart;
+	float swingTime;
+
+	/// <summary>
+	/// Seconds from the player's swipe in which his bat comes through the line of the ball: a swing
+	/// made earlier than that before the ball reaches him misses it.
+	/// </summary>
+	const float SwingReach = 0.1f;
+	/// <summary>
+	/// Swipe lengths as parts of the screen's height: the shortest that plays a shot, and the one
+	/// that plays it at full strength (a shorter one down to 0.4 of it).
+	/// </summary>
+	const float MinSwipe = 0.05f;
+	const float FullSwipe = 0.4f;
 
 	/// <summary>
 	/// Chance in 100, by DifficultyIndex, that the computer plays at a ball rather than leaving it.
@@ -101,6 +115,7 @@ public class BatsmanScript : MonoBehaviour
 		switch (currentState)
 		{
 		case BATSMAN_STATES.IDLE_TAP:
+		case BATSMAN_STATES.IDLE_STAND:
 		case BATSMAN_STATES.SKIP_SHOT:
 			_currentState = new CurrentState(idle);
 			break;
@@ -140,6 +155,24 @@ public class BatsmanScript : MonoBehaviour
 				runTo = turnBackTo;
 			}
 			leaveCrease();
+			break;
+
+		case BATSMAN_STATES.HOOK_RETURN:
+		case BATSMAN_STATES.LEG_GLANCE_RETURN:
+		case BATSMAN_STATES.BYE_AREA_RETURN:
+		case BATSMAN_STATES.LATE_CUT_RETURN:
+		case BATSMAN_STATES.SQUARE_CUT_RETURN:
+		case BATSMAN_STATES.COVER_DRIVE_RETURN:
+		case BATSMAN_STATES.OFF_DRIVE_RETURN:
+		case BATSMAN_STATES.STRAIGHT_DRIVE_RETURN:
+		case BATSMAN_STATES.ON_DRIVE_RETURN:
+		case BATSMAN_STATES.BIG_SHOT_RETURN:
+		case BATSMAN_STATES.PULL_RETURN:
+			_currentState = new CurrentState(returnFromShot);
+			break;
+
+		case BATSMAN_STATES.CREASE_BAT:
+			_currentState = new CurrentState(creaseBat);
 			break;
 
 		case BATSMAN_STATES.DISSAPOINTMENT:
@@ -198,6 +231,8 @@ public class BatsmanScript : MonoBehaviour
 		}
 		RunningRuns = 0;
 		InGamecontroller.SharedInstance.AIRunDecision = false;
+		InGamecontroller.SharedInstance.toggleRunButton = true;
+		isEnableSwipeHandler = false;
 		insideCrease = true;
 		isBatsmanAtCreaseEndLine = true;
 		isBatsmanAtKeeperEnd = true;
@@ -260,11 +295,12 @@ public class BatsmanScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The computer's batsman plays a shot that suits the ball's length, or leaves it.
+	/// The computer's batsman plays a shot that suits the ball's length, or leaves it; a fire ball
+	/// beats him.
 	/// </summary>
 	public void OpponentHandler()
 	{
-		if (Random.Range(0, 100) < shotChance[PlayerPrefs.GetInt("DifficultyIndex")])
+		if (Random.Range(0, 100) < shotChance[PlayerPrefs.GetInt("DifficultyIndex")] && !InGamecontroller.SharedInstance.use_Power_FireBall)
 		{
 			BATSMAN_STATES[] shots = shotsByLength[(int)BallIndicatorScript.SharedInstance.ballLenghtType];
 			BATSMAN_STATES shot = shots[Random.Range(0, shots.Length)];
@@ -282,16 +318,80 @@ public class BatsmanScript : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The player's swipe: a touch that ends while the ball is on its way (isEnableSwipeHandler)
+	/// plays the shot, one a ball.
+	/// </summary>
 	public void BatsManOnGUI()
 	{
-	}
-
-	public void idle()
-	{
+		if (!InGamecontroller.SharedInstance.isPlayerBatting)
+		{
+			return;
+		}
+		foreach (Touch touch in Input.touches)
+		{
+			if (touch.phase == TouchPhase.Began)
+			{
+				swipeStart = touch.position;
+			}
+			else if (touch.phase == TouchPhase.Ended && isEnableSwipeHandler && (touch.position - swipeStart).magnitude >= MinSwipe * Screen.height)
+			{
+				playerShot(touch.position - swipeStart);
+			}
+		}
 	}
 
 	/// <summary>
-	/// The bat is live while the shot is played and the ball has not touched it yet.
+	/// The swipe on screen, seen from behind the bowler, is the way the ball goes: down the screen
+	/// straight back past the bowler, to the left the right-hander's off side. It picks the shot
+	/// whose direction is nearest (a lofted straight one is the big shot) and the timing of the
+	/// swing, and the swipe's length the strength.
+	/// </summary>
+	void playerShot(Vector2 swipe)
+	{
+		isEnableSwipeHandler = false;
+		float yaw = Mathf.Atan2(-swipe.x, -swipe.y) * Mathf.Rad2Deg;
+		float batsmanYaw = (batsManType == BATSMAN_TYPE.LH_BATSMAN) ? -yaw : yaw;
+		BATSMAN_STATES shot = BATSMAN_STATES.HOOK;
+		for (int i = 1; i < shotYaw.Length; i++)
+		{
+			if (angleBetween(batsmanYaw, shotYaw[i]) < angleBetween(batsmanYaw, shotYaw[(int)shot]))
+			{
+				shot = (BATSMAN_STATES)i;
+			}
+		}
+		bool lofted = InGamecontroller.SharedInstance.isLaftShot;
+		if (lofted && shot == BATSMAN_STATES.STRAIGHT_DRIVE)
+		{
+			shot = BATSMAN_STATES.BIG_SHOT;
+		}
+		float loft = lofted ? shotLoft[(int)BATSMAN_STATES.BIG_SHOT] : 0f;
+		float strength = Mathf.Clamp(swipe.magnitude / (FullSwipe * Screen.height), 0.4f, 1f);
+		shotDirection = transform.rotation * Quaternion.Euler(-loft, yaw, 0) * Vector3.forward * shotPower[(int)shot] * strength;
+		BallScript.SharedInstance.setShotAccuracyType();
+		swingTime = Time.time;
+		setCurrentStateTo(shot);
+	}
+
+	static float angleBetween(float a, float b)
+	{
+		return Mathf.Abs(Mathf.Repeat(a - b + 180f, 360f) - 180f);
+	}
+
+	/// <summary>
+	/// The player's swipe is over once the ball has gone past him.
+	/// </summary>
+	public void idle()
+	{
+		if (isEnableSwipeHandler && Vector3.Dot(BallScript.SharedInstance.transform.position - transform.position, transform.forward) < 0)
+		{
+			isEnableSwipeHandler = false;
+		}
+	}
+
+	/// <summary>
+	/// The bat is live while the shot is played and the ball has pitched and not touched it yet;
+	/// the player's only within SwingReach of his swipe. Then the batsman comes back from the shot.
 	/// </summary>
 	void playShot()
 	{
@@ -299,9 +399,29 @@ public class BatsmanScript : MonoBehaviour
 		{
 			batTrigger.enabled = false;
 		}
+		else if (InGamecontroller.SharedInstance.isPlayerBatting)
+		{
+			batTrigger.enabled = Time.time - swingTime <= SwingReach;
+		}
+		if (!animaton.isPlaying)
+		{
+			setCurrentStateTo(currentState + 19);
+		}
+	}
+
+	void returnFromShot()
+	{
 		if (!animaton.isPlaying)
 		{
 			setCurrentStateTo(BATSMAN_STATES.IDLE_TAP);
+		}
+	}
+
+	void creaseBat()
+	{
+		if (!animaton.isPlaying)
+		{
+			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
 		}
 	}
 
@@ -316,7 +436,8 @@ public class BatsmanScript : MonoBehaviour
 
 	/// <summary>
 	/// Runs to runTo. Reaching it completes a run (not a cancelled one, nor one made after the ball
-	/// is dead), which adds one to the team, the striker and RunningRuns.
+	/// is dead), which adds one to the team, the striker and RunningRuns; he grounds his bat and the
+	/// player may take the next run.
 	/// </summary>
 	void run()
 	{
@@ -332,8 +453,9 @@ public class BatsmanScript : MonoBehaviour
 			}
 			insideCrease = true;
 			isBatsmanAtCreaseEndLine = true;
+			InGamecontroller.SharedInstance.toggleRunButton = true;
 			faceTowards(runFrom);
-			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
+			setCurrentStateTo(BATSMAN_STATES.CREASE_BAT);
 		}
 	}
 

@@ -2526,7 +2526,7 @@ public class GameManager : MonoBehaviour
 		
 		gui.DrawTexture(42f,67f,870f,501f,IMAGE_TYPE.TEX_END_INNINGS_SCREEN);
 		gui.Label(350f, 80f, 235f, 32f, "END OF INNINGS", 24, Color.white);
-		gui.Label(65f, 145f, 400f, 30f," "+InGamecontroller.SharedInstance.TotalOversToPlay +" Overs Match At "+ GROUND[GroundIndex] , 18, Color.white);
+		gui.Label(65f, 145f, 400f, 30f," "+InGamecontroller.SharedInstance.TotalOversToPlay +" Overs Match At "+ GROUND[PlayerPrefs.GetInt("GroundIndex")] , 18, Color.white);
 		// The batting side's name is chosen by the saved isPlayerBatting value.
 		gui.Label(65f, 205f, 650f, 35f, "" +"  " + TEAMS[((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? playerTeamIndex : opponentTeamIndex)] + "  "+ InGamecontroller.SharedInstance.CurrentMatchRuns + "/" + ((InGamecontroller.SharedInstance.WicketCount)) + " of  " + InGamecontroller.SharedInstance.NoOfOversDone + "." + InGamecontroller.SharedInstance.goodBallCnt + "  overs", 22, Color.white);
 		// The rate divides by the overs scheduled, not the overs bowled. For example, 60 runs in a

@@ -1,9 +1,10 @@
-// The non-striking batsman: standing at the bowler's end, walking in with the striker and running with him.
+// The non-striking batsman: standing at the bowler's end, backing up, walking in with the striker and running with him.
 using UnityEngine;
 
 /// <summary>
-/// The non-striking batsman at the bowler's end (InGamecontroller.RunPositons[1]). He runs with
-/// the striker: BatsmanScript passes him its RUN and CANCEL_RUN.
+/// The non-striking batsman at the bowler's end (InGamecontroller.RunPositons[1]). He backs up
+/// as the ball is bowled and runs with the striker: BatsmanScript passes him its RUN and
+/// CANCEL_RUN.
 /// </summary>
 public class Runner : MonoBehaviour
 {
@@ -15,6 +16,12 @@ public class Runner : MonoBehaviour
 	Animation animaton;
 	Vector3 runFrom;
 	Vector3 runTo;
+	Vector3 backUpTo;
+
+	/// <summary>
+	/// How far down the pitch he backs up while the ball is bowled.
+	/// </summary>
+	const float BackUpDistance = 5f;
 
 	private static Runner _instance = null;
 
@@ -60,10 +67,19 @@ public class Runner : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// In view at his crease for the player's innings.
+	/// </summary>
 	public void spawnRunner()
 	{
+		renderer.enabled = true;
+		StartRunner();
 	}
 
+	/// <summary>
+	/// RUN or CANCEL_RUN turns him round while he runs, else sends him from the end he is nearer to
+	/// the other.
+	/// </summary>
 	public void setCurrentStateTo(BATSMAN_STATES state)
 	{
 		currentState = state;
@@ -76,20 +92,26 @@ public class Runner : MonoBehaviour
 			faceTowards(BatsmanScript.creasePosition(0));
 			break;
 
+		case BATSMAN_STATES.RUNNER_RUNUP:
+			_currentState = new CurrentState(backUp);
+			backUpTo = Vector3.MoveTowards(BatsmanScript.creasePosition(1), BatsmanScript.creasePosition(0), BackUpDistance);
+			break;
+
 		case BATSMAN_STATES.RUN:
 		case BATSMAN_STATES.CANCEL_RUN:
-			_currentState = new CurrentState(run);
-			if (transform.position == BatsmanScript.creasePosition(0) || transform.position == BatsmanScript.creasePosition(1))
-			{
-				runFrom = transform.position;
-				runTo = BatsmanScript.creasePosition(transform.position == BatsmanScript.creasePosition(0) ? 1 : 0);
-			}
-			else
+			if (_currentState == run)
 			{
 				Vector3 turnBackTo = runFrom;
 				runFrom = runTo;
 				runTo = turnBackTo;
 			}
+			else
+			{
+				bool atKeeperEnd = Vector3.Distance(transform.position, BatsmanScript.creasePosition(0)) < Vector3.Distance(transform.position, BatsmanScript.creasePosition(1));
+				runFrom = BatsmanScript.creasePosition(atKeeperEnd ? 0 : 1);
+				runTo = BatsmanScript.creasePosition(atKeeperEnd ? 1 : 0);
+			}
+			_currentState = new CurrentState(run);
 			faceTowards(runTo);
 			break;
 
@@ -114,6 +136,11 @@ public class Runner : MonoBehaviour
 			faceTowards(runFrom);
 			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
 		}
+	}
+
+	void backUp()
+	{
+		transform.position = Vector3.MoveTowards(transform.position, backUpTo, BatsmanScript.WalkSpeed * Time.deltaTime);
 	}
 
 	void enterGround()

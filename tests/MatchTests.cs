@@ -82,6 +82,23 @@ public class MatchTests : Play
 	}
 
 	[Fact]
+	public void BallCursorFollowsAHeldTouchAnimatesAndATapConfirmsIt()
+	{
+		ToFirstBall();
+		Tap(480, 200);
+		Until(() => MatchState == INGAME_STATES.SET_BALL_CURSOR);
+		Transform cursor = GameObject.FindGameObjectWithTag("Ball_Cursor").transform;
+		Vector2 offset = cursor.GetChild(0).renderer.material.GetTextureOffset("_MainTex");
+		Engine.Drag(470, 340, 490, 380);
+		Assert.Equal(INGAME_STATES.SET_BALL_CURSOR, MatchState);
+		Assert.NotEqual(Vector3.zero, cursor.position);
+		Engine.Wait(0.3f);
+		Assert.NotEqual(offset, cursor.GetChild(0).renderer.material.GetTextureOffset("_MainTex"));
+		Tap(480, 360);
+		Assert.Equal(INGAME_STATES.SET_BOWLING_SPEED, MatchState);
+	}
+
+	[Fact]
 	public void BowlingTutorialShowsOnTheFirstTurnOnly()
 	{
 		StartMatch("BTN_BOWLING_ONLY_NORMAL");
