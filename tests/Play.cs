@@ -151,4 +151,41 @@ public abstract class Play : IDisposable
 		Tap(480, 200);
 		Until(() => MatchState == INGAME_STATES.START_BOWLING);
 	}
+
+	/// <summary>
+	/// A batting-only match from the start to the player's first ball: the target, his openers, the computer's
+	/// bowler, and past the batting tutorial.
+	/// </summary>
+	protected void ToFirstBallBatting(int seed = 1)
+	{
+		StartMatch("BTN_BATTING_ONLY_NORMAL", seed);
+		Tap("BTN_SKIP_NORMAL");
+		Tap("BTN_SKIP_NORMAL");
+		Engine.Frame();
+		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND);
+		Tap("BTN_SKIP_NORMAL");
+		Until(() => GameStates.currentState == GAME_STATE.INGAME && (MatchState == INGAME_STATES.TUTORIAL_BATTING || MatchState == INGAME_STATES.SHOW_PITCH));
+		if (MatchState == INGAME_STATES.TUTORIAL_BATTING)
+		{
+			Tap("BTN_SKIP_NORMAL");
+		}
+	}
+
+	/// <summary>
+	/// The player faces one ball: taps the pitch view to have it bowled and swipes from the first point to the
+	/// second so that the swing comes as the ball reaches swingAtZ (PERFECT timing at 22.3; no swipe when null).
+	/// </summary>
+	protected void Face(Vector2? from = null, Vector2? to = null, float swingAtZ = 22.3f)
+	{
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH);
+		Tap(480, 360);
+		Until(() => BatsmanScript.SharedInstance.isEnableSwipeHandler);
+		Rigidbody ball = BallScript.SharedInstance.rigidbody;
+		Until(() => ball.velocity.z > 0 && (swingAtZ - ball.transform.position.z) / ball.velocity.z <= 0.06f);
+		if (from.HasValue)
+		{
+			Engine.Drag(from.Value.x, from.Value.y, to.Value.x, to.Value.y, 1);
+		}
+	}
 }
