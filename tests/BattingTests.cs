@@ -27,4 +27,32 @@ public class BattingTests : Play
 		Engine.Frame();
 		Assert.True(BallScript.SharedInstance.rigidbody.velocity.x < 0);
 	}
+
+	[Fact]
+	public void OutBatsmanIsDisappointedWalksOffWithTheDuckAndTheNextIsChosen()
+	{
+		ToFirstBallBatting(3);
+		Player_Details opener = BatsmanScript.SharedInstance.BatsmanObject;
+		while (!BatsmanScript.SharedInstance.isBatsManOut)
+		{
+			Face();
+			Until(() => MatchState == INGAME_STATES.SHOW_PITCH || BatsmanScript.SharedInstance.isBatsManOut, 60f);
+		}
+		Player_Details outBatsman = BatsmanScript.SharedInstance.BatsmanObject;
+		Until(() => MatchState == INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE, 30f);
+		Engine.Frame();
+		Assert.Contains(Engine.EnabledCameras(), camera => camera.name == "DissapointCamera");
+		Until(() => MatchState == INGAME_STATES.BATSMAN_EXIT_GROUND, 30f);
+		Engine.Frame();
+		Assert.Equal(outBatsman.BatsmanRuns == 0, Shows("TEX_DUCK_SPRITE"));
+		Until(() => GameStates.currentState == GAME_STATE.BATSMAN_SELECT_SCREEN, 30f);
+		Engine.Frame();
+		Assert.True(outBatsman.isOut);
+		Assert.Single(Drawn("TEX_SCOREBOARD_PLAYER_SELECTED"));
+		Tap(480, 147 + 5 * 27 + 8);
+		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		Until(() => GameStates.currentState == GAME_STATE.INGAME && MatchState == INGAME_STATES.SHOW_PITCH, 30f);
+		Assert.Equal(GameManager.SharedInstance.PlayerTeam[5], BatsmanScript.SharedInstance.BatsmanObject);
+		Assert.NotEqual(outBatsman, BatsmanScript.SharedInstance.RunnerObject);
+	}
 }
