@@ -55,4 +55,31 @@ public class BattingTests : Play
 		Assert.Equal(GameManager.SharedInstance.PlayerTeam[5], BatsmanScript.SharedInstance.BatsmanObject);
 		Assert.NotEqual(outBatsman, BatsmanScript.SharedInstance.RunnerObject);
 	}
+
+	[Fact]
+	public void BattingPowerUpsHitHarderAndAreUsedUp()
+	{
+		saved["SPRING BAT"] = 1;
+		saved["VAMPIRE BATSMAN"] = 1;
+		saved["BAT MAD UMPIRE"] = 1;
+		ToFirstBallBatting(2);
+		Assert.Equal(3, Store.SharedInstance.StoreBattingUnLockList.Count);
+		float[] percent = { 45f, 65f };
+		STORE[] products = { STORE.SPRING_BAT, STORE.VAMPIRE_BATSMAN };
+		for (int i = 0; i < 2; i++)
+		{
+			Until(() => MatchState == INGAME_STATES.SHOW_PITCH, 60f);
+			Tap(480, 360);
+			UsePowerUp(products[i]);
+			Swing(new Vector2(480, 300), new Vector2(480, 500));
+			Until(() => BallScript.SharedInstance.isHitToBat, 1f);
+			float force = BallScript.SharedInstance.rigidbody.velocity.magnitude / (BatsmanScript.SharedInstance.shotDirection.magnitude * BallScript.SharedInstance.bowlingSpeed * Time.fixedDeltaTime);
+			Assert.InRange(force, percent[i] - 2f, percent[i] + 2f);
+		}
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH, 60f);
+		Tap(480, 360);
+		UsePowerUp(STORE.BAT_MAD_UMPIRE);
+		Assert.True(InGamecontroller.SharedInstance.use_Power_BatMadUmpire);
+		Assert.Empty(Store.SharedInstance.StoreBattingUnLockList);
+	}
 }

@@ -156,4 +156,24 @@ public class MatchTests : Play
 		Engine.Send("GameManager", "applicationDidEnterBackground", null);
 		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
 	}
+
+	[Fact]
+	public void BowlingPowerUpsBowlAtTheStumpsNeverANoBallAndAreUsedUp()
+	{
+		saved["FIRE BALL"] = 1;
+		saved["SPEED BALL"] = 1;
+		ToFirstBall();
+		Bowl();
+		UsePowerUp(STORE.FIRE_BALL);
+		Until(() => BatsmanScript.SharedInstance.isBatsManOut, 30f);
+		Assert.Equal("Bowled out", BatsmanScript.SharedInstance.BatsmanObject.outStatus);
+
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH && GameStates.currentState == GAME_STATE.INGAME, 60f);
+		Bowl(noBall: true);
+		Assert.True(BallIndicatorScript.SharedInstance.isNoBall);
+		UsePowerUp(STORE.SPEED_BALL);
+		Until(() => BowlerScript.SharedInstance.releaseBall, 5f);
+		Assert.False(BallIndicatorScript.SharedInstance.isNoBall);
+		Assert.Empty(Store.SharedInstance.StoreBowlingUnLockList);
+	}
 }

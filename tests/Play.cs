@@ -180,6 +180,11 @@ public abstract class Play : IDisposable
 	{
 		Until(() => MatchState == INGAME_STATES.SHOW_PITCH);
 		Tap(480, 360);
+		Swing(from, to, swingAtZ);
+	}
+
+	protected void Swing(Vector2? from, Vector2? to, float swingAtZ = 22.3f)
+	{
 		Until(() => BatsmanScript.SharedInstance.isEnableSwipeHandler);
 		Rigidbody ball = BallScript.SharedInstance.rigidbody;
 		Until(() => ball.velocity.z > 0 && (swingAtZ - ball.transform.position.z) / ball.velocity.z <= 0.06f);
@@ -187,5 +192,17 @@ public abstract class Play : IDisposable
 		{
 			Engine.Drag(from.Value.x, from.Value.y, to.Value.x, to.Value.y, 1);
 		}
+	}
+
+	/// <summary>
+	/// Taps the power-up's button while the bowler runs up; it is then set for this delivery and used up.
+	/// </summary>
+	protected void UsePowerUp(STORE product)
+	{
+		Until(() => InGamecontroller.SharedInstance.isSelectPowerUp, 5f);
+		Engine.Frame();
+		Tap("BTN_POWER_" + product + "_NORMAL");
+		Assert.False(Store.SharedInstance.isUnLock(product));
+		Assert.False(Shows("BTN_POWER_" + product + "_NORMAL"));
 	}
 }
