@@ -162,6 +162,7 @@ public class MatchTests : Play
 	{
 		saved["FIRE BALL"] = 1;
 		saved["SPEED BALL"] = 1;
+		saved["BALL MAD UMPIRE"] = 1;
 		ToFirstBall();
 		Bowl();
 		UsePowerUp(STORE.FIRE_BALL);
@@ -174,6 +175,11 @@ public class MatchTests : Play
 		UsePowerUp(STORE.SPEED_BALL);
 		Until(() => BowlerScript.SharedInstance.releaseBall, 5f);
 		Assert.False(BallIndicatorScript.SharedInstance.isNoBall);
+
+		Until(() => MatchState == INGAME_STATES.SHOW_PITCH && GameStates.currentState == GAME_STATE.INGAME, 60f);
+		Bowl();
+		UsePowerUp(STORE.BALL_MAD_UMPIRE);
+		Assert.True(InGamecontroller.SharedInstance.use_Power_BallMadUmpire);
 		Assert.Empty(Store.SharedInstance.StoreBowlingUnLockList);
 	}
 }
