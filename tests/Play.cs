@@ -205,4 +205,42 @@ public abstract class Play : IDisposable
 		Assert.False(Store.SharedInstance.isUnLock(product));
 		Assert.False(Shows("BTN_POWER_" + product + "_NORMAL"));
 	}
+
+	/// <summary>
+	/// Plays on as the player would until the condition holds: bowls each ball, leaves each ball he faces, takes
+	/// the first choice on every select screen and skips every cut-scene.
+	/// </summary>
+	protected void PlayOn(Func<bool> condition, float seconds = 2000f)
+	{
+		float end = Time.time + seconds;
+		while (!condition())
+		{
+			Assert.True(Time.time < end, "played on too long at " + GameStates.currentState + " / " + MatchState);
+			Engine.Frame();
+			if (Shows("BTN_SCOREBOARD_CONTINUE_NORMAL") && (GameStates.currentState != GAME_STATE.BATSMAN_SELECT_SCREEN || InGamecontroller.SharedInstance.isPlayerBatting) && (GameStates.currentState != GAME_STATE.BOWLER_SELECT_SCREEN || !InGamecontroller.SharedInstance.isPlayerBatting))
+			{
+				Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+			}
+			else if (Shows("BTN_INNINGS_CONTINUE_NORMAL"))
+			{
+				Tap("BTN_INNINGS_CONTINUE_NORMAL");
+			}
+			else if (Shows("BTN_TOSS_BOWLING_NORMAL"))
+			{
+				Tap("BTN_TOSS_BOWLING_NORMAL");
+			}
+			else if (GameStates.currentState == GAME_STATE.INGAME && MatchState == INGAME_STATES.SHOW_PITCH)
+			{
+				Tap(480, 360);
+			}
+			else if (GameStates.currentState == GAME_STATE.INGAME && (MatchState == INGAME_STATES.SET_BALL_CURSOR || MatchState == INGAME_STATES.SET_BOWLING_SPEED || MatchState == INGAME_STATES.SET_SPIN_DIR) && !InGamecontroller.SharedInstance.isPlayerBatting)
+			{
+				Tap(480, 360);
+			}
+			else if (Shows("BTN_SKIP_NORMAL") && GameStates.currentState != GAME_STATE.GAME_DECISION)
+			{
+				Tap("BTN_SKIP_NORMAL");
+			}
+		}
+	}
 }
