@@ -182,4 +182,59 @@ public class MatchTests : Play
 		Assert.True(InGamecontroller.SharedInstance.use_Power_BallMadUmpire);
 		Assert.Empty(Store.SharedInstance.StoreBowlingUnLockList);
 	}
+
+	/// <summary>
+	/// One ball bowled by the player with the random sequence seeded, then played out until the next ball (or a
+	/// wicket); returns the umpire's decision on it.
+	/// </summary>
+	UMPIRE_DECISION Delivery(int seed, float x, float y, bool noBall = false, int? spin = null)
+	{
+		Until(() => GameStates.currentState == GAME_STATE.INGAME && MatchState == INGAME_STATES.SHOW_PITCH, 60f);
+		UnityEngine.Random.seed = seed;
+		Bowl(x, y, noBall, spin);
+		UMPIRE_DECISION decision = UMPIRE_DECISION.IDLE;
+		Until(() =>
+		{
+			if (MatchState == INGAME_STATES.UMPIRE_DECISION)
+			{
+				decision = Umpire.SharedInstance.currentDecision;
+			}
+			return MatchState == INGAME_STATES.SHOW_PITCH || MatchState == INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE;
+		}, 60f);
+		return decision;
+	}
+
+	[Fact]
+	public void ComputersBallsGoToTheKeeperWideNoBallFreeHitRunAndBowled()
+	{
+		ToFirstBall(1);
+		InGamecontroller match = InGamecontroller.SharedInstance;
+		Player_Details opener = BatsmanScript.SharedInstance.BatsmanObject;
+
+		Assert.Equal(UMPIRE_DECISION.IDLE, Delivery(7, 480, 335, spin: -2));
+		Assert.Equal(0, match.CurrentMatchRuns);
+		Assert.Equal(1, match.goodBallCnt);
+
+		Assert.Equal(UMPIRE_DECISION.WIDE, Delivery(7, 445, 335, spin: -2));
+		Assert.Equal(1, match.CurrentMatchRuns);
+		Assert.Equal(1, match.TotalGameExtras);
+		Assert.Equal(1, match.goodBallCnt);
+
+		Assert.Equal(UMPIRE_DECISION.NO_BALL, Delivery(56, 480, 360, noBall: true));
+		Assert.Equal(2, match.TotalGameExtras);
+		Assert.True(match.isFreeHit);
+		Assert.Equal(1, match.goodBallCnt);
+
+		Assert.Equal(UMPIRE_DECISION.NODDING, Delivery(7, 515, 335, spin: -2));
+		Assert.Equal(0, match.WicketCount);
+		Assert.False(match.isFreeHit);
+
+		Assert.Equal(UMPIRE_DECISION.NODDING, Delivery(35, 480, 360));
+		Assert.Equal(1, opener.BatsmanRuns);
+		Assert.Equal(3, match.CurrentMatchRuns);
+
+		Assert.Equal(UMPIRE_DECISION.OUT, Delivery(7, 515, 335, spin: -2));
+		Assert.Equal(1, match.WicketCount);
+		Assert.Equal(1, BowlerScript.SharedInstance.BowlerObject.Wickets);
+	}
 }

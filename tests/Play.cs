@@ -136,18 +136,19 @@ public abstract class Play : IDisposable
 
 	/// <summary>
 	/// The player bowls one ball: taps the pitch view, places and confirms the cursor at (x, y), stops the speed
-	/// gauge (in its no-ball slice when asked) and the spin arrows; returns when the delivery has been bowled.
+	/// gauge (in its no-ball slice when asked) and the spin arrows (at the given spin, -2 to 2, when asked); returns when the delivery has been bowled.
 	/// </summary>
-	protected void Bowl(float x = 480, float y = 360, bool noBall = false)
+	protected void Bowl(float x = 480, float y = 360, bool noBall = false, int? spin = null)
 	{
 		Until(() => MatchState == INGAME_STATES.SHOW_PITCH);
 		Tap(480, 200);
 		Until(() => MatchState == INGAME_STATES.SET_BALL_CURSOR);
 		Tap(x, y);
 		Until(() => MatchState == INGAME_STATES.SET_BOWLING_SPEED);
-		Until(() => (Mathf.PingPong(Time.time + 0.04f, 1) < 0.14f) == noBall);
+		Until(() => noBall ? Mathf.PingPong(Time.time + 0.04f, 1) < 0.1f : Mathf.PingPong(Time.time + 0.04f, 1) > 0.2f);
 		Tap(480, 200);
 		Until(() => MatchState == INGAME_STATES.SET_SPIN_DIR);
+		Until(() => spin == null || (int)Mathf.PingPong((Time.time + 0.04f) * 2, 5) - 2 == spin);
 		Tap(480, 200);
 		Until(() => MatchState == INGAME_STATES.START_BOWLING);
 	}
