@@ -695,6 +695,7 @@ public class GameManager : MonoBehaviour
 			// every quick match starts with fresh stats.
 			PlayerPrefs.SetInt("playerTeamIndex",playerTeamIndex);
 			PlayerPrefs.SetInt("opponentTeamIndex",opponentTeamIndex);
+			isPlayingTournament = false;
 			GroundIndex =0;		
 			PlayerPrefs.SetInt("GroundIndex",GroundIndex);
 			PlayerTeam=GetTeamInfo(playerTeamIndex);

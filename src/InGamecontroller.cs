@@ -1282,10 +1282,6 @@ public class InGamecontroller : MonoBehaviour
 					CameraManager.SharedInstance.setCurrentCameraTypeTo(CAMERA_TYPES.EXIT_GROUND_CAMERA);
 					isDisplayHud					= false;
 					Banners.SharedInstance.DisplayBanner(BANNERS.BANNER_BATSMAN_DETAILS);
-					if(BowlerScript.SharedInstance.BowlerObject != null)
-					{
-						setOverDetails();
-					}
 					if(BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns == 0)
 					{
 						//duck animation
@@ -1294,6 +1290,10 @@ public class InGamecontroller : MonoBehaviour
 					else
 					{
 						GameManager.SharedInstance.setGameStateAfter(GAME_STATE.BATSMAN_SELECT_SCREEN,5f);
+					}
+					if(BowlerScript.SharedInstance.BowlerObject != null)
+					{
+						setOverDetails();
 					}
 					// At the innings or match limits, the result is checked again. MatchEnd is
 					// cleared when the target is reached, so CheckGameDecision is not skipped.

@@ -6,9 +6,11 @@ using UnityEngine;
 public static class gui
 {
 	/// <summary>
-	/// Set by GUIManager when the back key has no handler on the current screen; the screen's Back button takes it.
+	/// Set by GUIManager when the back key has no handler on the current screen; the screen's Back button takes it
+	/// in the pass that follows, or the press lapses.
 	/// </summary>
 	public static bool backkeypressflag = false;
+	private static bool backkeyseen = false;
 
 	private static IMAGE_TYPE[] backButtons = { IMAGE_TYPE.BTN_BACK_NORMAL, IMAGE_TYPE.BTN_BACK_RIGHT_NORMAL, IMAGE_TYPE.BTN_SCOREBOARD_BACK_NORMAL };
 
@@ -19,6 +21,11 @@ public static class gui
 
 	public static void setGUIScale()
 	{
+		if (backkeypressflag && backkeyseen)
+		{
+			backkeypressflag = false;
+		}
+		backkeyseen = backkeypressflag;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / Constants.customWidth, Screen.height / Constants.customHeight, 1f));
 	}
 

@@ -147,12 +147,16 @@ public class MatchTests : Play
 			Tap("BTN_TOSS_BATTING_NORMAL");
 		}
 		Until(() => GameStates.currentState == GAME_STATE.START_BATSMAN_SELECT_SCREEN, 5f);
+		Engine.Key(KeyCode.Escape);
 		Engine.Frame();
 		if (InGamecontroller.SharedInstance.isPlayerBatting)
 		{
 			Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
 		}
 		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND && GameStates.currentState == GAME_STATE.INGAME, 5f);
+		Engine.Key(KeyCode.Escape);
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+		Engine.Key(KeyCode.Escape);
 		Engine.Send("GameManager", "applicationDidEnterBackground", null);
 		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
 	}

@@ -34,8 +34,15 @@ namespace UnityEngine {
 		public Vector3 velocity, angularVelocity;
 		public bool useGravity = true;
 		bool kinematic;
-		public bool isKinematic { get => kinematic; set { kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; } }
+		public bool isKinematic { get => kinematic; set { kinematic = value; still = 0; if (value) velocity = angularVelocity = Vector3.zero; } }
 		public float mass = 1, drag;
+		/// <summary>
+		/// Unity 4's sleeping: a body slower than sleepVelocity for 0.4 s stops and sleeps until it is given a speed.
+		/// Gravity leaves it be, and static colliders moved onto it neither push it nor touch it (triggers still do).
+		/// </summary>
+		public float sleepVelocity = 0.14f;
+		internal float still;
+		internal bool sleeping => still >= 0.4f;
 		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
 		public void AddForce(Vector3 f, ForceMode mode) {
 			if (isKinematic) return;
@@ -44,6 +51,8 @@ namespace UnityEngine {
 		}
 		internal void Integrate(float dt) {
 			if (isKinematic) return;
+			if (velocity.sqrMagnitude > 0) still = 0;
+			if (sleeping) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			if (drag > 0) velocity *= Mathf.Max(0, 1 - drag * dt);
 			transform.position += velocity * dt;
@@ -117,7 +126,8 @@ namespace UnityEngine {
 		static List<Collider> Colliders() => Engine.Scene().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.dead).ToList();
 
 		internal static void Step(float dt) {
-			foreach (var rb in Engine.Scene().SelectMany(g => g.components).OfType<Rigidbody>().ToList()) rb.Integrate(dt);
+			var rbs = Engine.Scene().SelectMany(g => g.components).OfType<Rigidbody>().ToList();
+			foreach (var rb in rbs) rb.Integrate(dt);
 			var cols = Colliders();
 			var shapes = cols.Select(c => c.Shape()).ToArray();
 			var bodies = cols.Select(c => c.attachedRigidbody).ToArray();
@@ -130,7 +140,7 @@ namespace UnityEngine {
 					if (ra == null && rb == null && !(a is CharacterController) && !(b is CharacterController)) continue;
 					if (ra != null && ra == rb) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
-					bool dynA = ra != null && !ra.isKinematic, dynB = rb != null && !rb.isKinematic;
+					bool dynA = ra != null && !ra.isKinematic && !ra.sleeping, dynB = rb != null && !rb.isKinematic && !rb.sleeping;
 					if (!trigger && !dynA && !dynB) continue;
 					if (!Overlap(shapes[i], shapes[j], out var n, out float depth)) continue;
 					int ia = a.GetInstanceID(), ib = b.GetInstanceID();
@@ -153,6 +163,10 @@ namespace UnityEngine {
 					events.Add(() => { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); });
 			contacts.Clear();
 			foreach (var kv in now) contacts[kv.Key] = kv.Value;
+			foreach (var rb in rbs) {
+				rb.still = rb.velocity.magnitude < rb.sleepVelocity ? rb.still + dt : 0;
+				if (rb.sleeping) rb.velocity = Vector3.zero;
+			}
 			foreach (var e in events) e();
 		}
 		static void Send(Collider to, string msg, object arg) {
@@ -161,10 +175,17 @@ namespace UnityEngine {
 			var rb = to.attachedRigidbody;
 			if (rb != null && rb.gameObject != to.gameObject) Engine.SendTo(rb.gameObject, msg, arg);
 		}
+		/// <summary>
+		/// Every collider has Unity's default material: bounciness 0 (the speed into the surface is lost) and dynamic
+		/// friction 0.6 (up to 0.6 of that speed comes off the speed along it, so a ball on the ground slows by 0.6 g).
+		/// </summary>
+		const float bounciness = 0f, friction = 0.6f;
 		static void Resolve(Rigidbody body, Vector3 n, float depth) {
 			body.transform.position += n * Mathf.Max(0, depth);
 			float vn = Vector3.Dot(body.velocity, n);
-			if (vn < 0) body.velocity -= n * (1.5f * vn);
+			if (vn >= 0) return;
+			var along = body.velocity - n * vn;
+			body.velocity = Vector3.MoveTowards(along, Vector3.zero, -vn * friction) - n * (vn * bounciness);
 		}
 
 		static Vector3 Closest(Shape s, Vector3 p, out float radius) {
