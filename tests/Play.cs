@@ -218,6 +218,10 @@ public abstract class Play : IDisposable
 		{
 			Assert.True(Time.time < end, "played on too long at " + GameStates.currentState + " / " + MatchState);
 			Engine.Frame();
+			if (condition())
+			{
+				break;
+			}
 			if (Shows("BTN_SCOREBOARD_CONTINUE_NORMAL") && (GameStates.currentState != GAME_STATE.BATSMAN_SELECT_SCREEN || InGamecontroller.SharedInstance.isPlayerBatting) && (GameStates.currentState != GAME_STATE.BOWLER_SELECT_SCREEN || !InGamecontroller.SharedInstance.isPlayerBatting))
 			{
 				Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");

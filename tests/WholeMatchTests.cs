@@ -19,4 +19,68 @@ public class WholeMatchTests : Play
 		Tap("BTN_SKIP_NORMAL");
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
 	}
+
+	[Fact]
+	public void PauseMenuLeadsToHelpScoreBoardAchievementsStoreAndMainMenu()
+	{
+		ToFirstBall();
+		Engine.Frame();
+		Tap("BTN_PAUSE_NORMAL");
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+		Tap("BTN_PAUSE_HELP_NORMAL");
+		Assert.True(Shows("TEX_HELP_BATTING_DETAILS"));
+		Tap("BTN_BACK_RIGHT_NORMAL");
+		Tap("BTN_PAUSE_SCOREBOARD_NORMAL");
+		Assert.True(ShowsText("Batting"));
+		Assert.True(ShowsText(BatsmanScript.SharedInstance.BatsmanObject.Name));
+		Tap("BTN_SCOREBOARD_BOWLING_NORMAL");
+		Assert.True(ShowsText("Bowling"));
+		Assert.True(ShowsText(BowlerScript.SharedInstance.BowlerObject.Name));
+		Tap("BTN_SCOREBOARD_BACK_NORMAL");
+		Tap("BTN_PAUSE_ACHIEVEMENTS_NORMAL");
+		Assert.True(ShowsText("SERIAL HITTER"));
+		Tap("BTN_BACK_RIGHT_NORMAL");
+		Tap("BTN_PAUSE_STORE_NORMAL");
+		Assert.True(ShowsText("SPRING BAT"));
+		Tap("BTN_BACK_RIGHT_NORMAL");
+		Tap("BTN_PAUSE_MAIN_MENU_NORMAL");
+		Assert.True(ShowsText("DO YOU WANT TO RETURN TO MAIN MENU ?"));
+		Tap("BTN_NO_NORMAL");
+		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
+		Tap("BTN_PAUSE_RESUME_NORMAL");
+		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
+		Engine.Frame();
+		Assert.Equal(1f, Time.timeScale);
+		Tap("BTN_PAUSE_NORMAL");
+		Tap("BTN_PAUSE_MAIN_MENU_NORMAL");
+		Tap("BTN_YES_NORMAL");
+		Engine.Frame();
+		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void HatTrickOfWicketsUnlocksAchievementsThatStayAfterARestart()
+	{
+		ToFirstBall();
+		for (int ball = 0; ball < 3; ball++)
+		{
+			PlayOn(() => GameStates.currentState == GAME_STATE.INGAME && MatchState == INGAME_STATES.SHOW_PITCH, 120f);
+			UnityEngine.Random.seed = 7;
+			Bowl(455, 335, spin: 2);
+			Until(() => BatsmanScript.SharedInstance.isBatsManOut, 30f);
+		}
+		Until(() => Achievement.SharedInstance.showAchievement, 60f);
+		Engine.Wait(0.5f);
+		Assert.True(ShowsText("BATSMEN'S DILEMMA") || ShowsText("THE DESOLATOR"));
+		Assert.True(Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.BATSMEN_DILEMMA));
+		Assert.Contains("Analytics event: BATSMEN_DILEMMA", log.ToString());
+
+		ToMainMenu();
+		GameStates.SetCurrent_State_TO(GAME_STATE.ACHIEVEMENTS);
+		Engine.Frame();
+		Tap(577, 113);
+		int locks = Drawn("TEX_LOCK").Count();
+		Assert.True(locks < Drawn("TEX_ICONS_PLATE_DESIGN").Count());
+	}
 }
