@@ -83,4 +83,39 @@ public class WholeMatchTests : Play
 		int locks = Drawn("TEX_LOCK").Count();
 		Assert.True(locks < Drawn("TEX_ICONS_PLATE_DESIGN").Count());
 	}
+
+	[Fact]
+	public void BattingOnlyMatchEndsAtTheOversOrTenWicketsWithTheLoss()
+	{
+		ToFirstBallBatting();
+		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
+		GameManager result = GameManager.SharedInstance;
+		Assert.True(result.CurrentMatchRuns < result.TargetRuns);
+		Engine.Frame();
+		Assert.True(Shows("TEX_LOSE"));
+		Assert.True(ShowsText("... BY " + (result.TargetRuns - result.CurrentMatchRuns) + " Runs"));
+		Tap("BTN_SKIP_NORMAL");
+		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+	}
+
+	[Fact]
+	public void BatAndBowlMatchShowsTheInningsEndThenTheChaseToTheResult()
+	{
+		StartMatch("BTN_BAT_BOWL_NORMAL", 3);
+		PlayOn(() => GameStates.currentState == GAME_STATE.INNINGS_END);
+		Engine.Frame();
+		int firstInnings = InGamecontroller.SharedInstance.CurrentMatchRuns;
+		Assert.True(ShowsText("END OF INNINGS"));
+		Assert.True(ShowsText("Need " + (firstInnings + 1) + " Runs to Win"));
+		Assert.True(InGamecontroller.SharedInstance.NoOfOversDone == 3 || InGamecontroller.SharedInstance.WicketCount == 10);
+		Player_Details top = GameManager.SharedInstance.playerSortedBattingTeamList[0];
+		Assert.True(ShowsText(top.Name));
+		bool bowledFirst = !InGamecontroller.SharedInstance.isPlayerBatting;
+		Tap("BTN_INNINGS_CONTINUE_NORMAL");
+		Assert.Equal(bowledFirst, InGamecontroller.SharedInstance.isPlayerBatting);
+		Assert.Equal(firstInnings + 1, InGamecontroller.SharedInstance.TargetRuns);
+		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
+		Engine.Frame();
+		Assert.True(Shows("TEX_WIN") || Shows("TEX_LOSE") || Shows("TEX_MATCH_TIE"));
+	}
 }
