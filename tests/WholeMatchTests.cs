@@ -118,4 +118,96 @@ public class WholeMatchTests : Play
 		Engine.Frame();
 		Assert.True(Shows("TEX_WIN") || Shows("TEX_LOSE") || Shows("TEX_MATCH_TIE"));
 	}
+
+	/// <summary>
+	/// From the tournament's group table (or fixture) through the fixture and the overs screen into the match, played
+	/// to its result and skipped.
+	/// </summary>
+	void PlayTournamentMatch()
+	{
+		if (GameStates.currentState == GAME_STATE.GROUP_POINTS_TABLE)
+		{
+			Tap("BTN_CONTINUE_NORMAL");
+		}
+		Assert.Equal(GAME_STATE.TOUR_TEAMS_MATCH, GameStates.currentState);
+		Tap("BTN_CONTINUE_NORMAL");
+		Assert.Equal(GAME_STATE.OTHER_SELECTIONTOUR, GameStates.currentState);
+		Tap("BTN_CONTINUE_NORMAL");
+		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
+		Engine.Frame();
+		Tap("BTN_SKIP_NORMAL");
+	}
+
+	[Fact]
+	public void TournamentGroupMatchUpdatesTheSavedTableAndTheTeamIsKept()
+	{
+		ToMainMenu();
+		UnityEngine.Random.seed = 5;
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Assert.Equal(GAME_STATE.SELECT_TEAM_TOUR, GameStates.currentState);
+		Tap("BTN_BLACK_RIGHTARROW_NORMAL");
+		Tap("BTN_CONTINUE_NORMAL");
+		Assert.Equal(GAME_STATE.GROUP_POINTS_TABLE, GameStates.currentState);
+		PlayTournamentMatch();
+		GameManager manager = GameManager.SharedInstance;
+		Assert.Equal(GAME_STATE.GROUP_POINTS_TABLE, GameStates.currentState);
+		Assert.Equal(1, manager.playerTournamentRoundIndex);
+		int played = 0;
+		for (int team = 0; team < 4; team++)
+		{
+			played += manager.GroupTable[team, 0] + manager.GroupTable[team, 1] + manager.GroupTable[team, 2];
+		}
+		Assert.Equal(4, played);
+		int playerWins = manager.GroupTable[manager.playerTeamGroupIndex, 0];
+
+		ToMainMenu();
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Assert.True(ShowsText("Do You Want To Continue With Same TEAM ?"));
+		Tap("BTN_YES_NORMAL");
+		Engine.Frame();
+		Assert.Equal(GAME_STATE.GROUP_POINTS_TABLE, GameStates.currentState);
+		Assert.Equal("PAKISTAN", GameManager.SharedInstance.TEAMS[PlayerPrefs.GetInt("TournamentplayerTeamIndex")]);
+		Assert.Equal(playerWins, GameManager.SharedInstance.GroupTable[GameManager.SharedInstance.playerTeamGroupIndex, 0]);
+	}
+
+	[Fact]
+	public void TwoGroupWinsQualifyForTheSemiFinalAndTheJumpItemSkipsTheGroups()
+	{
+		saved["ShowTournamentTeamSelectScreen"] = 1;
+		saved["playerTournamentRoundIndex"] = 2;
+		saved["playerTournamentWinCount"] = 2;
+		ToMainMenu();
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Tap("BTN_YES_NORMAL");
+		PlayTournamentMatch();
+		Assert.Equal(GAME_STATE.TOUR_TEAMS_MATCH, GameStates.currentState);
+		Assert.Equal(3, PlayerPrefs.GetInt("playerTournamentRoundIndex"));
+		Assert.Contains("Analytics event: SEMIFINAL", log.ToString());
+
+		saved["JUMP TO SEMIFINAL"] = 1;
+		saved["ShowTournamentTeamSelectScreen"] = 0;
+		saved["playerTournamentRoundIndex"] = 0;
+		saved["playerTournamentWinCount"] = 0;
+		ToMainMenu();
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Tap("BTN_CONTINUE_NORMAL");
+		Assert.Equal(GAME_STATE.TOUR_TEAMS_MATCH, GameStates.currentState);
+		Assert.Equal(3, GameManager.SharedInstance.playerTournamentRoundIndex);
+	}
+
+	[Fact]
+	public void TooFewGroupWinsAreNotQualified()
+	{
+		saved["ShowTournamentTeamSelectScreen"] = 1;
+		saved["playerTournamentRoundIndex"] = 2;
+		ToMainMenu();
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Tap("BTN_YES_NORMAL");
+		PlayTournamentMatch();
+		Engine.Frame();
+		Assert.True(ShowsText("You Are Not Qualified For Next Round"));
+		Tap("BTN_OK_NORMAL");
+		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+		Assert.Equal(0, PlayerPrefs.GetInt("playerTournamentRoundIndex"));
+	}
 }
