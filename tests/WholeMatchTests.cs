@@ -210,4 +210,27 @@ public class WholeMatchTests : Play
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
 		Assert.Equal(0, PlayerPrefs.GetInt("playerTournamentRoundIndex"));
 	}
+
+	[Fact]
+	public void TheFinalEndsOnTheTournamentWinOrLossScreenAndStartsOver()
+	{
+		saved["ShowTournamentTeamSelectScreen"] = 1;
+		saved["playerTournamentRoundIndex"] = 4;
+		saved["playerTournamentWinCount"] = 4;
+		saved["SemiFinalTeamIndex"] = 0;
+		saved["FinalTeamIndex"] = -1;
+		ToMainMenu();
+		Tap("BTN_TOURNAMENT_NORMAL");
+		Assert.Equal(GAME_STATE.TOUR_TEAMS_MATCH, GameStates.currentState);
+		Tap("BTN_YES_NORMAL");
+		Assert.InRange(PlayerPrefs.GetInt("FinalTeamIndex"), 2, 3);
+		Tap("BTN_CONTINUE_NORMAL");
+		Tap("BTN_CONTINUE_NORMAL");
+		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
+		Engine.Frame();
+		Assert.True(Shows(GameManager.SharedInstance.isPlayerTeamWin ? "TEX_TOURNAMENT_YOU_WIN" : "TEX_TOURNAMENT_YOU_LOSE"));
+		Tap("BTN_SKIP_NORMAL");
+		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+		Assert.Equal(0, PlayerPrefs.GetInt("ShowTournamentTeamSelectScreen"));
+	}
 }
