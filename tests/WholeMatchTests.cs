@@ -10,6 +10,14 @@ public class WholeMatchTests : Play
 	{
 		ToFirstBall();
 		int coins = GameManager.SharedInstance.TotalCoinsEarned;
+		Player_Details firstBowler = BowlerScript.SharedInstance.BowlerObject;
+		PlayOn(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN || GameStates.currentState == GAME_STATE.GAME_DECISION);
+		Assert.Equal(GAME_STATE.BOWLER_SELECT_SCREEN, GameStates.currentState);
+		Assert.Equal(1, InGamecontroller.SharedInstance.NoOfOversDone);
+		Assert.Equal(1, firstBowler.OverCount);
+		Assert.False(firstBowler.isBowlerAvailable);
+		Engine.Frame();
+		Assert.Single(Drawn("TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE"));
 		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
 		GameManager result = GameManager.SharedInstance;
 		Engine.Frame();
