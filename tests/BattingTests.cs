@@ -82,4 +82,63 @@ public class BattingTests : Play
 		Assert.True(InGamecontroller.SharedInstance.use_Power_BatMadUmpire);
 		Assert.Empty(Store.SharedInstance.StoreBattingUnLockList);
 	}
+
+	/// <summary>
+	/// The player plays one shot (lofted when asked, running when asked) with the random sequence seeded, and the
+	/// ball is played out to the next ball or the batsman's dismissal; returns the umpire's decision and whether
+	/// the cheer girls danced.
+	/// </summary>
+	UMPIRE_DECISION Shot(Vector2 to, bool loft, bool run, out bool cheerGirls)
+	{
+		PlayOn(() => GameStates.currentState == GAME_STATE.INGAME && MatchState == INGAME_STATES.SHOW_PITCH, 200f);
+		UnityEngine.Random.seed = 11;
+		Tap(480, 360);
+		if (loft)
+		{
+			Engine.Frame();
+			Tap("BTN_LOFT_NORMAL");
+		}
+		Swing(new Vector2(480, 300), to);
+		UMPIRE_DECISION decision = UMPIRE_DECISION.IDLE;
+		bool cheer = false;
+		Until(() =>
+		{
+			if (MatchState == INGAME_STATES.UMPIRE_DECISION)
+			{
+				decision = Umpire.SharedInstance.currentDecision;
+			}
+			cheer |= MatchState == INGAME_STATES.SHOW_CHEERS_GIRLS;
+			if (run && Shows("BTN_TAKE_RUN_NORMAL"))
+			{
+				Tap("BTN_TAKE_RUN_NORMAL");
+			}
+			return MatchState == INGAME_STATES.SHOW_PITCH || MatchState == INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE;
+		}, 60f);
+		cheerGirls = cheer;
+		return decision;
+	}
+
+	[Fact]
+	public void PlayersShotsAreCaughtGoForSixOrEndInARunOut()
+	{
+		ToFirstBallBatting(2);
+		InGamecontroller match = InGamecontroller.SharedInstance;
+		bool cheerGirls;
+
+		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;
+		Assert.Equal(UMPIRE_DECISION.SIX, Shot(new Vector2(660, 420), true, false, out cheerGirls));
+		Assert.True(cheerGirls);
+		Assert.Equal(6, match.CurrentMatchRuns);
+		Assert.Equal(1, striker.Sixes);
+
+		striker = BatsmanScript.SharedInstance.BatsmanObject;
+		Assert.Equal(UMPIRE_DECISION.OUT, Shot(new Vector2(480, 500), true, false, out cheerGirls));
+		Assert.Equal("Caught out", striker.outStatus);
+		Assert.Equal(6, match.CurrentMatchRuns);
+		Assert.Equal(1, match.WicketCount);
+
+		Assert.Equal(UMPIRE_DECISION.OUT, Shot(new Vector2(480, 500), false, true, out cheerGirls));
+		Assert.Equal("Run out", BatsmanScript.SharedInstance.BatsmanObject.outStatus);
+		Assert.Equal(2, match.WicketCount);
+	}
 }
