@@ -278,7 +278,11 @@ public static partial class InGameLevel
 	/// <summary>
 	/// The keeper, facing the bowler: its own trigger meets the ball before the gloves (tag
 	/// NearPointToBall), the gloves and body zones, the side zones for a throw, and the layer-9
-	/// targets behind it that its ray reads. Sides are the keeper's own: right is his local +x.
+	/// targets behind it that its ray reads. Sides are the keeper's own: right is his local +x, the
+	/// right-hander's off side. The body zone reaches 13 up, the height from which WicketKeeper calls
+	/// a jump, so he takes a bouncer (about 11 up as it reaches him) rather than let it fly to the rope.
+	/// The side zones lie just beside him, clear of every fielder, so a throw enters the one on its
+	/// side on its way in.
 	/// Returns the gloves, where BallScript holds the ball.
 	/// </summary>
 	static Transform KeeperObject(Material kit)
@@ -292,9 +296,9 @@ public static partial class InGameLevel
 		near.radius = 8f;
 		keeper.AddComponent<SkinnedMeshRenderer>().sharedMaterial = kit;
 		Zone("WK_catchPos", keeper.transform, new Vector3(0f, 3f, 2f), new Vector3(10f, 5f, 3f));
-		Zone("Wk_Body", keeper.transform, new Vector3(0f, 4f, -0.5f), new Vector3(10f, 8f, 3f));
-		Zone("WK_RightSide", keeper.transform, new Vector3(33f, 20f, 30f), new Vector3(60f, 60f, 180f));
-		Zone("WK_LeftSide", keeper.transform, new Vector3(-33f, 20f, 30f), new Vector3(60f, 60f, 180f));
+		Zone("Wk_Body", keeper.transform, new Vector3(0f, 6.5f, -0.5f), new Vector3(10f, 13f, 3f));
+		Zone("WK_RightSide", keeper.transform, new Vector3(9f, 10f, 3f), new Vector3(14f, 20f, 16f));
+		Zone("WK_LeftSide", keeper.transform, new Vector3(-9f, 10f, 3f), new Vector3(14f, 20f, 16f));
 		RayTarget("WK_FRONT_SIDE", keeper.transform, 0f, 5f);
 		RayTarget("WK_OFF_SIDE", keeper.transform, 5.25f, 5.5f);
 		RayTarget("WK_LONG_OFF_SIDE", keeper.transform, 19f, 22f);

@@ -9,13 +9,19 @@ public static partial class InGameLevel
 	/// </summary>
 	const float Boundary = 200f;
 	/// <summary>
+	/// Distance of the stands from the middle, beyond the cheer girls and the stadium cameras. They are
+	/// solid and tagged Ground: a six comes down in them, and BallScript decides it once grounded.
+	/// </summary>
+	const float StandsDistance = Boundary + 40f;
+	/// <summary>
 	/// Fielders placed by each layout: all but the bowler and the keeper.
 	/// </summary>
 	const int FieldingSpots = 9;
 
 	/// <summary>
-	/// The ground (tag Stadium): the turf, the boundary, the dead zone round the batsman, the wide
-	/// zones, the fire ball's aim, the twenty fielding layouts, the stadium cameras and the cheer girls.
+	/// The ground (tag Stadium): the turf, the boundary and the stands behind it, the dead zone round
+	/// the batsman, the wide zones, the fire ball's aim, the twenty fielding layouts, the stadium cameras
+	/// and the cheer girls.
 	/// </summary>
 	static GameObject Stadium(string ground)
 	{
@@ -34,6 +40,9 @@ public static partial class InGameLevel
 			boundary.tag = "StadiumBoundary";
 			bool across = rope.x == 0f;
 			Box(boundary, new Vector3(0f, 300f, 0f), new Vector3(across ? 2f * Boundary + 20f : 10f, 600f, across ? 10f : 2f * Boundary + 20f), true);
+			GameObject stand = Obj("Stand", root, rope * (StandsDistance / (Boundary + 5f)));
+			stand.tag = "Ground";
+			Box(stand, new Vector3(0f, 100f, 0f), new Vector3(across ? 2f * StandsDistance + 10f : 10f, 200f, across ? 10f : 2f * StandsDistance + 10f), false);
 		}
 
 		GameObject deadZone = Obj("Fielder_DeadZone", root, Vector3.zero);
