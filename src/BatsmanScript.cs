@@ -445,7 +445,7 @@ public class BatsmanScript : MonoBehaviour
 		isBatsmanAtKeeperEnd = Vector3.Distance(transform.position, creasePosition(0)) < Vector3.Distance(transform.position, creasePosition(1));
 		if (transform.position == runTo)
 		{
-			if (currentState == BATSMAN_STATES.RUN && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY)
+			if (currentState == BATSMAN_STATES.RUN && !isBatsManOut && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY)
 			{
 				RunningRuns++;
 				InGamecontroller.SharedInstance.CurrentMatchRuns++;
