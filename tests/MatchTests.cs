@@ -82,6 +82,25 @@ public class MatchTests : Play
 	}
 
 	[Fact]
+	public void FieldingArrowsMoveTheFieldersToTheNextLayoutAndWrap()
+	{
+		ToFirstBall();
+		Engine.Frame();
+		Fielder fielder = InGamecontroller.SharedInstance.Fielders.First(each => each != null && each.Bowler == null);
+		Vector3 spot = fielder.IdlePosition;
+		Assert.True(ShowsText("Normal 1"));
+		Tap("BTN_INGAME_RIGHT_ARROW_NORMAL");
+		Assert.Equal(1, InGamecontroller.SharedInstance.FieldingIndex);
+		Assert.True(ShowsText("Normal 2"));
+		Assert.NotEqual(spot, fielder.IdlePosition);
+		Tap("BTN_INGAME_LEFT_ARROW_NORMAL");
+		Assert.Equal(0, InGamecontroller.SharedInstance.FieldingIndex);
+		Assert.Equal(spot, fielder.IdlePosition);
+		Tap("BTN_INGAME_LEFT_ARROW_NORMAL");
+		Assert.Equal(9, InGamecontroller.SharedInstance.FieldingIndex);
+	}
+
+	[Fact]
 	public void BallCursorFollowsAHeldTouchAnimatesAndATapConfirmsIt()
 	{
 		ToFirstBall();
