@@ -240,7 +240,7 @@ public class BatsmanScript : MonoBehaviour
 		batTrigger.enabled = false;
 
 		transform.position = creasePosition(0);
-		faceTowards(creasePosition(1));
+		faceTowards(transform, creasePosition(1));
 		if (InGamecontroller.SharedInstance.currentState == INGAME_STATES.BATSMAN_ENTERING_GROUND)
 		{
 			if (BatsmanObject == null)
@@ -430,7 +430,7 @@ public class BatsmanScript : MonoBehaviour
 		insideCrease = false;
 		isBatsmanAtCreaseEndLine = false;
 		batTrigger.enabled = false;
-		faceTowards(runTo);
+		faceTowards(transform, runTo);
 		Runner.SharedInstance.setCurrentStateTo(currentState);
 	}
 
@@ -442,7 +442,7 @@ public class BatsmanScript : MonoBehaviour
 	void run()
 	{
 		transform.position = Vector3.MoveTowards(transform.position, runTo, RunSpeed * Time.deltaTime);
-		isBatsmanAtKeeperEnd = Vector3.Distance(transform.position, creasePosition(0)) < Vector3.Distance(transform.position, creasePosition(1));
+		isBatsmanAtKeeperEnd = isNearerKeeperEnd(transform.position);
 		if (transform.position == runTo)
 		{
 			if (currentState == BATSMAN_STATES.RUN && !isBatsManOut && InGamecontroller.SharedInstance.currentState == INGAME_STATES.READY_TO_PLAY)
@@ -454,7 +454,7 @@ public class BatsmanScript : MonoBehaviour
 			insideCrease = true;
 			isBatsmanAtCreaseEndLine = true;
 			InGamecontroller.SharedInstance.toggleRunButton = true;
-			faceTowards(runFrom);
+			faceTowards(transform, runFrom);
 			setCurrentStateTo(BATSMAN_STATES.CREASE_BAT);
 		}
 	}
@@ -483,7 +483,7 @@ public class BatsmanScript : MonoBehaviour
 	{
 		if (walkTo(creasePosition(0)))
 		{
-			faceTowards(creasePosition(1));
+			faceTowards(transform, creasePosition(1));
 			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
 			Banners.SharedInstance.DisplayBanner(BANNERS.NONE);
 			GameManager.SharedInstance.selectBowler = true;
@@ -493,14 +493,25 @@ public class BatsmanScript : MonoBehaviour
 
 	bool walkTo(Vector3 target)
 	{
-		faceTowards(target);
+		faceTowards(transform, target);
 		transform.position = Vector3.MoveTowards(transform.position, target, WalkSpeed * Time.deltaTime);
 		return transform.position == target;
 	}
 
-	void faceTowards(Vector3 target)
+	/// <summary>
+	/// Turns a batsman or the runner round on the ground to face the target.
+	/// </summary>
+	internal static void faceTowards(Transform mover, Vector3 target)
 	{
-		transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
+		mover.LookAt(new Vector3(target.x, mover.position.y, target.z));
+	}
+
+	/// <summary>
+	/// Whether a point is nearer the keeper's end than the bowler's.
+	/// </summary>
+	internal static bool isNearerKeeperEnd(Vector3 position)
+	{
+		return Vector3.Distance(position, creasePosition(0)) < Vector3.Distance(position, creasePosition(1));
 	}
 
 	/// <summary>

@@ -89,7 +89,7 @@ public class Runner : MonoBehaviour
 		case BATSMAN_STATES.RUNNER_STAND:
 			_currentState = null;
 			transform.position = BatsmanScript.creasePosition(1);
-			faceTowards(BatsmanScript.creasePosition(0));
+			BatsmanScript.faceTowards(transform, BatsmanScript.creasePosition(0));
 			break;
 
 		case BATSMAN_STATES.RUNNER_RUNUP:
@@ -107,12 +107,12 @@ public class Runner : MonoBehaviour
 			}
 			else
 			{
-				bool atKeeperEnd = Vector3.Distance(transform.position, BatsmanScript.creasePosition(0)) < Vector3.Distance(transform.position, BatsmanScript.creasePosition(1));
+				bool atKeeperEnd = BatsmanScript.isNearerKeeperEnd(transform.position);
 				runFrom = BatsmanScript.creasePosition(atKeeperEnd ? 0 : 1);
 				runTo = BatsmanScript.creasePosition(atKeeperEnd ? 1 : 0);
 			}
 			_currentState = new CurrentState(run);
-			faceTowards(runTo);
+			BatsmanScript.faceTowards(transform, runTo);
 			break;
 
 		case BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1:
@@ -133,7 +133,7 @@ public class Runner : MonoBehaviour
 		transform.position = Vector3.MoveTowards(transform.position, runTo, BatsmanScript.RunSpeed * Time.deltaTime);
 		if (transform.position == runTo)
 		{
-			faceTowards(runFrom);
+			BatsmanScript.faceTowards(transform, runFrom);
 			setCurrentStateTo(BATSMAN_STATES.IDLE_STAND);
 		}
 	}
@@ -146,16 +146,11 @@ public class Runner : MonoBehaviour
 	void enterGround()
 	{
 		Vector3 crease = BatsmanScript.creasePosition(1);
-		faceTowards(crease);
+		BatsmanScript.faceTowards(transform, crease);
 		transform.position = Vector3.MoveTowards(transform.position, crease, BatsmanScript.WalkSpeed * Time.deltaTime);
 		if (transform.position == crease)
 		{
 			setCurrentStateTo(BATSMAN_STATES.RUNNER_STAND);
 		}
-	}
-
-	void faceTowards(Vector3 target)
-	{
-		transform.LookAt(new Vector3(target.x, transform.position.y, target.z));
 	}
 }

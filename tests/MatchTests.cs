@@ -120,14 +120,7 @@ public class MatchTests : Play
 	[Fact]
 	public void BowlingTutorialShowsOnTheFirstTurnOnly()
 	{
-		StartMatch("BTN_BOWLING_ONLY_NORMAL");
-		Tap("BTN_SKIP_NORMAL");
-		Tap("BTN_SKIP_NORMAL");
-		Until(() => MatchState == INGAME_STATES.BATSMAN_ENTERING_GROUND);
-		Tap("BTN_SKIP_NORMAL");
-		Until(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN);
-		Engine.Frame();
-		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+		ToBowlerChosen();
 		Assert.Equal(INGAME_STATES.TUTORIAL_BOWLING, MatchState);
 		Assert.True(Shows("TEX_TUTORIAL_BOWLING"));
 		Tap("BTN_SKIP_NORMAL");

@@ -114,10 +114,10 @@ public abstract class Play : IDisposable
 	}
 
 	/// <summary>
-	/// A bowling-only match from the start to the player's first ball: the target, the computer's openers walking
-	/// in, the player's bowler, and past the bowling tutorial.
+	/// A bowling-only match from the start to the pitch view: the target, the computer's openers walking in and the
+	/// player's bowler (the first turn goes to the bowling tutorial).
 	/// </summary>
-	protected void ToFirstBall(int seed = 1)
+	protected void ToBowlerChosen(int seed = 1)
 	{
 		StartMatch("BTN_BOWLING_ONLY_NORMAL", seed);
 		Tap("BTN_SKIP_NORMAL");
@@ -127,6 +127,14 @@ public abstract class Play : IDisposable
 		Until(() => GameStates.currentState == GAME_STATE.BOWLER_SELECT_SCREEN);
 		Engine.Frame();
 		Tap("BTN_SCOREBOARD_CONTINUE_NORMAL");
+	}
+
+	/// <summary>
+	/// As ToBowlerChosen, and past the bowling tutorial to the player's first ball.
+	/// </summary>
+	protected void ToFirstBall(int seed = 1)
+	{
+		ToBowlerChosen(seed);
 		if (MatchState == INGAME_STATES.TUTORIAL_BOWLING)
 		{
 			Tap("BTN_SKIP_NORMAL");
