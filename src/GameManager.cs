@@ -1569,7 +1569,7 @@ public class GameManager : MonoBehaviour
 		if (Achievement_Batting_Tab)
 		{
 			Rect scollArea = new Rect (21f, 10f, 538f, 383f);
-			Rect contentRect = new Rect(0f, 0f, 80, 2 + numRows * 60); 
+			Rect contentRect = new Rect(0f, 0f, 80, 2 + numRows * 65); 
 
 			scrollPosition = GUI.BeginScrollView (scollArea, scrollPosition, contentRect, false, false);
 	
@@ -1605,7 +1605,7 @@ public class GameManager : MonoBehaviour
 		if (Achievement_Batting_Tab == false)
 		{
 			Rect scollArea = new Rect (21f, 10f, 538f, 383f);
-			Rect contentRect = new Rect(0f, 0f, 80, 2 + numRows * 60); 
+			Rect contentRect = new Rect(0f, 0f, 80, 2 + numRows * 65); 
 
 			scrollPosition = GUI.BeginScrollView (scollArea, scrollPosition, contentRect, false, false);
 	

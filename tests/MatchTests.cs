@@ -1,4 +1,5 @@
 // The match jobs with the player bowling to the computer's batsman (J11-J13, J15, J22, and J7/J8 in a match).
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -201,7 +202,7 @@ public class MatchTests : Play
 
 	/// <summary>
 	/// One ball bowled by the player with the random sequence seeded, then played out until the next ball (or a
-	/// wicket); returns the umpire's decision on it.
+	/// wicket); returns the umpire's decision on it and keeps the banners it showed.
 	/// </summary>
 	UMPIRE_DECISION Delivery(int seed, float x, float y, bool noBall = false, int? spin = null)
 	{
@@ -209,16 +210,24 @@ public class MatchTests : Play
 		UnityEngine.Random.seed = seed;
 		Bowl(x, y, noBall, spin);
 		UMPIRE_DECISION decision = UMPIRE_DECISION.IDLE;
+		banners.Clear();
 		Until(() =>
 		{
 			if (MatchState == INGAME_STATES.UMPIRE_DECISION)
 			{
 				decision = Umpire.SharedInstance.currentDecision;
 			}
+			Renderer banner = EffectHandler.SharedInstance.EffectType.renderer;
+			if (banner.enabled && banner.material.mainTexture != null)
+			{
+				banners.Add(banner.material.mainTexture.name);
+			}
 			return MatchState == INGAME_STATES.SHOW_PITCH || MatchState == INGAME_STATES.BATSMAN_DISSAPOINTMENT_STATE;
 		}, 60f);
 		return decision;
 	}
+
+	readonly HashSet<string> banners = new HashSet<string>();
 
 	[Fact]
 	public void ComputersBallsGoToTheKeeperWideNoBallFreeHitRunAndBowled()
@@ -232,6 +241,7 @@ public class MatchTests : Play
 		Assert.Equal(1, match.goodBallCnt);
 
 		Assert.Equal(UMPIRE_DECISION.WIDE, Delivery(7, 445, 335, spin: -2));
+		Assert.Contains("TEX_GAME_EFFECT_WIDE", banners);
 		Assert.Equal(1, match.CurrentMatchRuns);
 		Assert.Equal(1, match.TotalGameExtras);
 		Assert.Equal(1, match.goodBallCnt);
@@ -239,6 +249,7 @@ public class MatchTests : Play
 		Assert.Equal(UMPIRE_DECISION.NO_BALL, Delivery(56, 480, 360, noBall: true));
 		Assert.Equal(2, match.TotalGameExtras);
 		Assert.True(match.isFreeHit);
+		Assert.Contains("TEX_GAME_EFFECT_FREE_HITS", banners);
 		Assert.Equal(1, match.goodBallCnt);
 
 		Assert.Equal(UMPIRE_DECISION.NODDING, Delivery(7, 515, 335, spin: -2));
@@ -250,6 +261,7 @@ public class MatchTests : Play
 		Assert.Equal(3, match.CurrentMatchRuns);
 
 		Assert.Equal(UMPIRE_DECISION.OUT, Delivery(7, 515, 335, spin: -2));
+		Assert.Contains("TEX_GAME_EFFECT_OUT", banners);
 		Assert.Equal(1, match.WicketCount);
 		Assert.Equal(1, BowlerScript.SharedInstance.BowlerObject.Wickets);
 	}

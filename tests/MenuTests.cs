@@ -114,13 +114,26 @@ public class MenuTests : Play
 		Engine.Frame();
 		Assert.True(ShowsText("SERIAL HITTER"));
 		Assert.Equal(Drawn("TEX_ICONS_PLATE_DESIGN").Count() - 1, Drawn("TEX_LOCK").Count());
+		ScrollToTheLastPlate("GOD OF CRICKET");
 		Tap(577, 113);
 		Assert.True(ShowsText("THE DESOLATOR"));
 		Assert.Equal(Drawn("TEX_ICONS_PLATE_DESIGN").Count(), Drawn("TEX_LOCK").Count());
-		Engine.Drag(600, 450, 600, 250);
-		Assert.NotEqual(0f, GameManager.SharedInstance.scrollPosition.y);
+		ScrollToTheLastPlate("NUKER");
 		Tap("BTN_BACK_RIGHT_NORMAL");
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+	}
+
+	void ScrollToTheLastPlate(string name)
+	{
+		float before;
+		do
+		{
+			before = GameManager.SharedInstance.scrollPosition.y;
+			Engine.Drag(600, 450, 600, 250);
+		}
+		while (GameManager.SharedInstance.scrollPosition.y != before);
+		Assert.True(ShowsText(name));
+		Assert.Equal(53f, Drawn("TEX_ICONS_PLATE_DESIGN").Last().Rect.height);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 namespace UnityEngine {
 	/// <summary>
 	/// Each name is also the texture's name under TEXTURES/. The flags sit at 25 in TEAMS order, the
-	/// effect textures follow TEX_GAME_EFFECTS_NONE in EFFECTS order, and the in-match power-up
+	/// effect textures start at TEX_GAME_EFFECTS_NONE in EFFECTS order, and the in-match power-up
 	/// buttons start at 237, normal then active, in STORE order.
 	/// </summary>
 	public enum IMAGE_TYPE {
@@ -187,7 +187,7 @@ namespace UnityEngine {
 		TEX_WIN,
 		TEX_YELLOW_PATCH,
 		TEX_GAME_EFFECTS_NONE,
-		TEX_GAME_EFFECT_1_RUN,
+		TEX_GAME_EFFECT_1_RUN = TEX_GAME_EFFECTS_NONE,
 		TEX_GAME_EFFECT_2_RUNS,
 		TEX_GAME_EFFECT_3_RUNS,
 		TEX_GAME_EFFECT_4_RUNS,
