@@ -158,9 +158,8 @@ public class BallIndicatorScript : MonoBehaviour	{
 				maxValue = Random.Range(0.4f,1f);
 			}
 
-			// The blend factor grows with Time.time and is clamped at 1, so after the first second
-			// of play the value jumps straight to maxValue.
-			indicatorCurrentValue = Mathf.Lerp(indicatorCurrentValue, maxValue,  2 * indicatorSpeed * Time.time);
+			// The gauge rises by 2 * indicatorSpeed a second until it reaches maxValue.
+			indicatorCurrentValue = Mathf.MoveTowards(indicatorCurrentValue, maxValue,  2 * indicatorSpeed * Time.deltaTime);
 
 			if(indicatorCurrentValue >= maxValue) {
 				InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SET_SPIN_DIR);

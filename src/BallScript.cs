@@ -345,6 +345,7 @@ public class BallScript : MonoBehaviour {
 							// degrees.
 							temp.transform.rotation = Quaternion.Euler(0,UnityEngine.Random.Range(110,250),0);
 							transform.rigidbody.AddForce(distance*temp.transform.forward,ForceMode.Acceleration);
+							Destroy(temp);
 						}
 						else
 							transform.rigidbody.AddForce(distance*BatsmanScript.SharedInstance.shotDirection,ForceMode.Acceleration);

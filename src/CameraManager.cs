@@ -253,7 +253,7 @@ public class CameraManager : MonoBehaviour {
 			EntireGroundViewCamera.animation.Stop();
 			if(InGamecontroller.SharedInstance.isBattingBowling && InGamecontroller.SharedInstance.currentState != INGAME_STATES.TOSS_SCREEN){
 				InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.TOSS_SCREEN);
-			}else if(InGamecontroller.SharedInstance.currentState != INGAME_STATES.TARGET_SCREEN){
+			}else if(!InGamecontroller.SharedInstance.isBattingBowling && InGamecontroller.SharedInstance.currentState != INGAME_STATES.TARGET_SCREEN){
 				InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.TARGET_SCREEN);
 			}
 			_currentState = null;
@@ -297,9 +297,9 @@ public class CameraManager : MonoBehaviour {
 		float wantedHeight = target.position.y + height;
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = wantedHeight;
-		// Because oldDistance and currentDistance are both set to distance when this mode starts,
-		// the lerp keeps distance constant until one of them changes.
-		distance = Mathf.Lerp(oldDistance,currentDistance,distanceDamping * Time.deltaTime);
+		// Because currentDistance is set to distance when this mode starts, the lerp keeps distance
+		// constant until currentDistance changes, then eases distance towards it.
+		distance = Mathf.Lerp(distance,currentDistance,distanceDamping * Time.deltaTime);
 		currentHeight = height;
 		Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 		transform.position = target.position;

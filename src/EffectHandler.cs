@@ -89,9 +89,10 @@ public class EffectHandler : MonoBehaviour {
 		}
 		
 		StartCoroutine(blurEffectWait(0.05f));
-		// Two calls within 1.4 seconds start two timers, and the first one to finish hides the
-		// effect the second call started.
-		StartCoroutine(effectWaittime(1.4f));
+		// A call within 1.4 seconds of the last stops its timer, so the new effect shows its full
+		// time.
+		StopCoroutine("effectWaittime");
+		StartCoroutine("effectWaittime", 1.4f);
 		
 		
 		

@@ -25,9 +25,12 @@ public class FPSHUD : MonoBehaviour
 	
 	void  Update ()
 	{
+		// No time passes while timeScale is 0, so those frames are not counted.
+		if (Time.deltaTime == 0)
+			return;
 		timeleft -= Time.deltaTime;
 		// Each frame's fps is scaled by timeScale, then averaged per interval. 30 frames at 60 fps
-		// over 0.5 s shows "60.00 FPS"; timeScale 0 shows 0.
+		// over 0.5 s shows "60.00 FPS".
 		accum += Time.timeScale/Time.deltaTime;
 		++frames;
 		

@@ -394,12 +394,14 @@ public class Fielder : MonoBehaviour {
 			lerpPos = 0;
 		}
 		
-		// At speed 0.2 the lob takes about 5 seconds to arrive; startPos is never cleared here, so
-		// later lobs start from the first start point.
+		// At speed 0.2 the lob takes about 5 seconds to arrive; startPos is cleared on arrival, so
+		// the next lob starts from where the object then stands.
 		lerpPos = Mathf.Clamp(lerpPos + Time.deltaTime * speed, 0 , 1);
 		
 		objectTrans.position = Vector3.Lerp(startPos, target.position , lerpPos );	
 		objectTrans.position = new Vector3(objectTrans.position.x , 0  , objectTrans.position.z);
+		if(lerpPos == 1)
+			startPos = Vector3.zero;
 		
 	}
 	

@@ -17,6 +17,7 @@ public class GUIManager : MonoBehaviour {
 		
 		if(gui.Button (300, 350, 121, 67, IMAGE_TYPE.BTN_NO_NORMAL, IMAGE_TYPE.BTN_NO_ACTIVE)) {
 			store_popup_exit=false;
+			backkeypresscount=0;
 			// Choosing No restores normal time scale along with closing the prompt.
 			Time.timeScale=1f;
 		}

@@ -34,6 +34,7 @@ public class GameManager : MonoBehaviour
 		if (current != null && current != this)
 		{
 			Destroy(gameObject);
+			return;
 	    }
     	
 		else
@@ -1517,9 +1518,7 @@ public class GameManager : MonoBehaviour
 			else if (touch.phase == TouchPhase.Moved && touchZone.Contains(touch.position))
 			{	
 				selected = -1;
-				// The drag distance is scaled by Time.time, the seconds since launch, so the same
-				// drag scrolls further the longer the app has run.
-				scrollPosition.y += touch.deltaPosition.y * Time.time * 16f/1000;	
+				scrollPosition.y += touch.deltaPosition.y;	
 			}
 			else if (touch.phase == TouchPhase.Ended)
 			{	
@@ -1548,9 +1547,9 @@ public class GameManager : MonoBehaviour
 				float frameVelocity = Mathf.Lerp (scrollVelocity, 0f, t);
 				scrollPosition.y +=  frameVelocity * Time.deltaTime;
 			
-				// The comparison uses inertiaDuration against t, so momentum ends once t reaches
-				// 0.5, i.e. 0.25 s after release, at half the release speed.
-				if (t >= inertiaDuration)
+				// Momentum ends once t reaches 1, inertiaDuration after release, when the velocity
+				// has eased to 0.
+				if (t >= 1)
 				{			
 					scrollVelocity = 0;	
 				}	
@@ -1614,7 +1613,7 @@ public class GameManager : MonoBehaviour
 			int i = 13, j = 0;
 	  		while(i < 26)
 			{
-				Rect rect = new Rect(0f,  i + j * 65, 514f, 53f);
+				Rect rect = new Rect(0f,  j * 65, 514f, 53f);
 				
 				// Checking if the item is visible or not
 				if (rect.yMax >= scrollPosition.y && rect.yMin <= scrollPosition.y + scollArea.height)
@@ -3201,9 +3200,8 @@ public class GameManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clears every saved tournament key and the in-memory round and win counters, and zeroes the
-	/// points table. It does not call saveGroupTable, so the stored table keeps its old values
-	/// until the next save.
+	/// Clears every saved tournament key and the in-memory round and win counters, and zeroes and
+	/// saves the points table.
 	/// </summary>
 	private void resetTournament()
 	{
@@ -3217,6 +3215,7 @@ public class GameManager : MonoBehaviour
 		playerTournamentWinCount=0;
 		playerTournamentRoundIndex=0;
 		ResetGroupsPointTable();
+		saveGroupTable();
 	}
 	private void selectFromPart1(System.Collections.ArrayList Group)
 	{

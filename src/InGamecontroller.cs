@@ -427,8 +427,8 @@ public class InGamecontroller : MonoBehaviour
 		
 		// Run rate is runs per six good balls, and extras do not count as balls. For example, 45
 		// runs after 4 overs and 3 balls is 27 balls, and 45 / 27 * 6 = 10.0. The rate is left
-		// unchanged while goodBallCnt is 0, so it is never divided by zero.
-		if(goodBallCnt > 0)
+		// unchanged before the first good ball, so it is never divided by zero.
+		if(6 * NoOfOversDone + goodBallCnt > 0)
 		{
 			// This is a float so that the division on the next line is not integer division.
 			float oversDone				= ((6 * NoOfOversDone + goodBallCnt));

@@ -220,7 +220,7 @@ public class WicketKeeper : MonoBehaviour {
 			Vector3.MoveTowards(transform.position, 
 			                   new Vector3 (StumpPosition.position.x, 0f, StumpPosition.position.z), 
 			                    RunSpeeed * Time.deltaTime);
-		if (transform.position == StumpPosition.position) {
+		if (transform.position == new Vector3 (StumpPosition.position.x, 0f, StumpPosition.position.z)) {
 			setCurrentStateTo (WICKET_KEEPER_STATES.IDLE);
 		}
 	}
@@ -322,13 +322,15 @@ public class WicketKeeper : MonoBehaviour {
 			             new Vector3 (transform.localPosition.x - relativePosition.x, transform.position.y, transform.position.z),
 			             Time.deltaTime * 1.4f);
 
-		// When the jump animation ends the delivery is ruled a shoulder no-ball, unless either
-		// power-up is active.
-		if (!animaton.isPlaying && !InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !InGamecontroller.SharedInstance.use_Power_SpeedBall) {
+		// When the jump animation ends the keeper returns to idle, and the delivery is ruled a
+		// shoulder no-ball unless either power-up is active.
+		if (!animaton.isPlaying) {
 			setCurrentStateTo (WICKET_KEEPER_STATES.IDLE);
-			Effects.SharedInstance.DisplayEffect(EFFECTS.EFFECT_NO_BALL);
-			Umpire.SharedInstance.ShoulderNoBall=true;
-			Umpire.SharedInstance.setUmpireDecisionTo(UMPIRE_DECISION.NO_BALL);
+			if (!InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !InGamecontroller.SharedInstance.use_Power_SpeedBall) {
+				Effects.SharedInstance.DisplayEffect(EFFECTS.EFFECT_NO_BALL);
+				Umpire.SharedInstance.ShoulderNoBall=true;
+				Umpire.SharedInstance.setUmpireDecisionTo(UMPIRE_DECISION.NO_BALL);
+			}
 		}
 	}
 	

@@ -114,6 +114,11 @@ public class MenuTests : Play
 		Engine.Frame();
 		Assert.True(ShowsText("SERIAL HITTER"));
 		Assert.Equal(Drawn("TEX_ICONS_PLATE_DESIGN").Count() - 1, Drawn("TEX_LOCK").Count());
+		Engine.Drag(600, 450, 600, 400);
+		float firstDrag = GameManager.SharedInstance.scrollPosition.y;
+		Engine.Wait(60f);
+		Engine.Drag(600, 450, 600, 400);
+		Assert.Equal(2 * firstDrag, GameManager.SharedInstance.scrollPosition.y);
 		ScrollToTheLastPlate("GOD OF CRICKET");
 		Tap(577, 113);
 		Assert.True(ShowsText("THE DESOLATOR"));
