@@ -216,11 +216,12 @@ public class WicketKeeper : MonoBehaviour {
 	}
 
 	void RunTowardsStump () {
+		Vector3 stumpOnGround = new Vector3 (StumpPosition.position.x, 0f, StumpPosition.position.z);
 		transform.position = 
 			Vector3.MoveTowards(transform.position, 
-			                   new Vector3 (StumpPosition.position.x, 0f, StumpPosition.position.z), 
+			                   stumpOnGround, 
 			                    RunSpeeed * Time.deltaTime);
-		if (transform.position == new Vector3 (StumpPosition.position.x, 0f, StumpPosition.position.z)) {
+		if (transform.position == stumpOnGround) {
 			setCurrentStateTo (WICKET_KEEPER_STATES.IDLE);
 		}
 	}
