@@ -80,7 +80,7 @@ public class Achievement : MonoBehaviour {
 	
 	public bool isUnLock(ACHIEVEMENTS achievementId)
 	{
-		return PlayerPrefs.GetInt(GameManager.SharedInstance.AchievementIcons[(int)achievementId]) == 1 ? true:false;
+		return PlayerPrefs.GetInt(GameManager.SharedInstance.AchievementIcons[(int)achievementId]) == 1;
 	}
 	
 	IEnumerator moveAchievementPlate () {

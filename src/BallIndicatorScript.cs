@@ -174,7 +174,7 @@ public class BallIndicatorScript : MonoBehaviour	{
 		}
 
 		// Values below 0.14 count as a no ball, the top slice of the gauge.
-		isNoBall = indicatorCurrentValue < 0.14f ? true:false;
+		isNoBall = indicatorCurrentValue < 0.14f;
 		
 	}
 	

@@ -332,7 +332,6 @@ public class BallScript : MonoBehaviour {
 					
 					if(InGamecontroller.SharedInstance.use_Power_VampireBatsMan)
 					{
-						float magnitude = transform.rigidbody.velocity.magnitude;						
 						setBallVelocitToZero();						
 						// GroundIndex 1 or above gives 75, else 65. The force is percent times
 						// bowlingSpeed, e.g. 75 × 20 = 1500.
@@ -378,7 +377,6 @@ public class BallScript : MonoBehaviour {
 			// before VampireBatsMan, so it wins when both are set.
 			if(!isHitToBat)
 			{
-				float magnitude = transform.rigidbody.velocity.magnitude;						
 				setBallVelocitToZero();
 				if(InGamecontroller.SharedInstance.use_Power_SpringBat)
 				{

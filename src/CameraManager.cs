@@ -293,14 +293,11 @@ public class CameraManager : MonoBehaviour {
 	void SmoothFollowBall () 
 	{
 		if(!target) return;
-		float wantedRotationAngle = target.eulerAngles.y;
-		float wantedHeight = target.position.y + height;
 		float currentRotationAngle = transform.eulerAngles.y;
-		float currentHeight = wantedHeight;
 		// Because currentDistance is set to distance when this mode starts, the lerp keeps distance
 		// constant until currentDistance changes, then eases distance towards it.
 		distance = Mathf.Lerp(distance,currentDistance,distanceDamping * Time.deltaTime);
-		currentHeight = height;
+		float currentHeight = height;
 		Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 		transform.position = target.position;
 		transform.position -= currentRotation * Vector3.forward * distance;
@@ -330,7 +327,7 @@ public class CameraManager : MonoBehaviour {
 		// The ball is cached after the first successful lookup. Before the ball exists this
 		// returns null.
 		if(Ball == null){
-			GameObject b = GameObject.FindGameObjectWithTag("Ball") as GameObject;
+			GameObject b = GameObject.FindGameObjectWithTag("Ball");
 			if(b != null){
 				Ball = b.transform;
 			}

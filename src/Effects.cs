@@ -172,7 +172,7 @@ public class Effects : MonoBehaviour
 		index = index % totalcell;
 		offset.x = (((index % colCount)) * -size.x);
 		offset.y = (((index / colCount))* -size.y);
-		gui.BeginGroup(duck_X,(float)532,size.x,size.y, string.Empty);
+		gui.BeginGroup(duck_X,532,size.x,size.y, string.Empty);
 		// The sheet is drawn at a fixed 825x500 inside a clip group one cell in size, so the
 		// negative offset picks the visible cell.
 		gui.DrawTexture (offset.x,  offset.y, 825f, 500f, IMAGE_TYPE.TEX_DUCK_SPRITE);

@@ -267,13 +267,13 @@ public class Fielder : MonoBehaviour {
 			case 0:
 				// When the AI bats, fielders intercept 80 to 90 percent of the time; when the
 				// player bats, 10, 40 or 80 percent by difficulty.
-				NearHighAccuracy=(Random.Range(0, 100) < 80) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 80;
 				break;
 			case 1:
-				NearHighAccuracy=(Random.Range(0, 100) < 90) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 90;
 				break;
 			case 2:
-				NearHighAccuracy=(Random.Range(0, 100) < 90) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 90;
 				break;
 			}
 		}
@@ -282,13 +282,13 @@ public class Fielder : MonoBehaviour {
 			switch(PlayerPrefs.GetInt("DifficultyIndex"))
 			{
 			case 0:
-				NearHighAccuracy=(Random.Range(0, 100) < 10) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 10;
 				break;
 			case 1:
-				NearHighAccuracy=(Random.Range(0, 100) < 40) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 40;
 				break;
 			case 2:
-				NearHighAccuracy=(Random.Range(0, 100) < 80) ? true:false;
+				NearHighAccuracy=Random.Range(0, 100) < 80;
 				break;
 			}
 		}

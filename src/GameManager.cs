@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour
 
 		// The wipe runs only when the flag is set and only inside the editor. Player builds never
 		// take this path.
-		if (ResetDataBase == true && Application.isEditor == true)
+		if (ResetDataBase && Application.isEditor)
 		{
 			PlayerPrefs.SetInt("SPRING BAT", 0);
 			PlayerPrefs.SetInt("VAMPIRE BATSMAN", 0);
@@ -288,7 +288,7 @@ public class GameManager : MonoBehaviour
 		playerTournamentRoundIndex = PlayerPrefs.GetInt("playerTournamentRoundIndex");
 		// The stored flag is inverted: setTournamentParameters writes 0 for group A and 1 for
 		// group B. A missing key reads as 0, so a fresh install starts as group A.
-		isPlayerInGroupA = PlayerPrefs.GetInt("isPlayerInGroupA") == 0 ? true : false;
+		isPlayerInGroupA = PlayerPrefs.GetInt("isPlayerInGroupA") == 0;
 		playerTournamentWinCount = PlayerPrefs.GetInt("playerTournamentWinCount");
 		TotalCoinsEarned = PlayerPrefs.GetInt("TotalCoinsEarned");
 		// Above 1024 px wide, the scroll zone's size scales from the 960x640 layout. For example,
@@ -1829,17 +1829,17 @@ public class GameManager : MonoBehaviour
 					gui.BeginGroup(326f, 146 +i * 95,77f,75f);
 					gui.DrawTexture(-(i*77),0f,539f,75f,IMAGE_TYPE.TEX_STORE_ICONS);
 					gui.EndGroup();			
-					gui.Label(440f, 170 + i * 95, 200f, 75f, "" + StoreProducts[i], 14, Color.white);
-					gui.Label(440f, 196 + i * 95, 350f, 75f, "" + StoreProductDetails[i], 12, Color.white);
+					gui.Label(440f, 170 + i * 95, 200f, 75f, StoreProducts[i], 14, Color.white);
+					gui.Label(440f, 196 + i * 95, 350f, 75f, StoreProductDetails[i], 12, Color.white);
 					gui.Label(420f, 135 + i * 95, 200f, 75f, "( " + StoreCoinsBuyValue[i] + " Coins )", 14, Color.green);					
 					gui.DrawTexture(805f,167 + i * 95,56f,57f,IMAGE_TYPE.TEX_STORE_UNLOCK);
 					if (store_popup == false && store_popup_success == false && store_popup_insufficient_coins == false
-						&& gui.Button(325f, (float)(150f+i * 95), (float)(466f), (float)(85f), string.Empty, GUIStyle.none)
+						&& gui.Button(325f, 150f+i * 95, 466f, 85f, string.Empty, GUIStyle.none)
 						)
 					{
 						// Only locked products (prefs value 0) open the confirmation. InApp index
 						// -1 marks an item purchase, not a coin pack.
-						if (PlayerPrefs.GetInt("" + StoreProducts[i]) == 0)
+						if (PlayerPrefs.GetInt(StoreProducts[i]) == 0)
 						{		
 						currentSelectedStore = (STORE)i;
 						store_popup = true;
@@ -1873,15 +1873,15 @@ public class GameManager : MonoBehaviour
 					gui.BeginGroup(326f, 146 +j * 95,77f,75f);
 					gui.DrawTexture(-(i*77),0f,539f,75f,IMAGE_TYPE.TEX_STORE_ICONS);
 					gui.EndGroup();			
-					gui.Label(440f, 170 + j * 95, 200f, 75f, "" + StoreProducts[i], 14, Color.white);
-					gui.Label(440f, 196 + j * 95, 350f, 75f, "" + StoreProductDetails[i], 12, Color.white);
+					gui.Label(440f, 170 + j * 95, 200f, 75f, StoreProducts[i], 14, Color.white);
+					gui.Label(440f, 196 + j * 95, 350f, 75f, StoreProductDetails[i], 12, Color.white);
 					gui.Label(420f, 135 + j * 95, 200f, 75f, "( " + StoreCoinsBuyValue[i] + " Coins )", 14, Color.green);					
 					gui.DrawTexture(805f,167 + j * 95,56f,57f,IMAGE_TYPE.TEX_STORE_UNLOCK);
 					if (store_popup == false && store_popup_success == false && store_popup_insufficient_coins == false
-						&& gui.Button(325f, (float)(150f+j * 95), (float)(466f), (float)(85f), string.Empty, GUIStyle.none)
+						&& gui.Button(325f, 150f+j * 95, 466f, 85f, string.Empty, GUIStyle.none)
 						)
 					{
-						if (PlayerPrefs.GetInt("" + StoreProducts[i]) == 0)
+						if (PlayerPrefs.GetInt(StoreProducts[i]) == 0)
 						{						
 						currentSelectedStore = (STORE)i;
 						store_popup = true;
@@ -1919,9 +1919,9 @@ public class GameManager : MonoBehaviour
 					gui.DrawTexture(365f, 160 + i * 95, 65f, 53f, IMAGE_TYPE.TEX_COINS);
 					
 					gui.Label(485f, 170 + i * 95, 200f, 75f, "" + StoreCoinsBuyValue[i]+" Coins ", 16, Color.green);
-					gui.Label(650f, 170 + i * 95, 200f, 75f, "" + currencySymbol + " " +StoreBuyProducts[i], 16, Color.green);
+					gui.Label(650f, 170 + i * 95, 200f, 75f, currencySymbol + " " +StoreBuyProducts[i], 16, Color.green);
 					
-					if (gui.Button(759f, (float)(163 + i * 95), 76f, 41f,IMAGE_TYPE.BTN_STORE_BUY_NORMAL,IMAGE_TYPE.BTN_STORE_BUY_ACTIVE))
+					if (gui.Button(759f, 163 + i * 95, 76f, 41f,IMAGE_TYPE.BTN_STORE_BUY_NORMAL,IMAGE_TYPE.BTN_STORE_BUY_ACTIVE))
 					{
 						// A coin pack opens the confirmation only when no other popup is open.
 						if (store_popup == false && store_popup_success == false && store_popup_insufficient_coins == false)
@@ -2096,7 +2096,7 @@ public class GameManager : MonoBehaviour
 				}
 				for (int i = 0; i < OpponentTeam.Count; i++)
 				{
-					if (OpponentTeam[i].isAvailable == true)
+					if (OpponentTeam[i].isAvailable)
 					{
 						Player_Available.Add(OpponentTeam[i]);
 					}
@@ -2109,7 +2109,7 @@ public class GameManager : MonoBehaviour
 				BatsMan_Selected_plate_y = y + BatsManIndex * 27 + 2;				
 				// The screen moves on automatically after 4 s unless Continue fires first and
 				// stops the coroutine.
-				setGameStateAfter(OverChange == true? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME, 4);
+				setGameStateAfter(OverChange ? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME, 4);
 				selectBatsman = false;		
 				Player_Available.Clear();
 				Player_Available = null;		
@@ -2121,7 +2121,7 @@ public class GameManager : MonoBehaviour
 				gui.DrawTexture(50f,	 y+22+i * 27,856f,2f,IMAGE_TYPE.TEX_SCOREBOARD_LINES);
 				gui.Label(64f, y + i * 27, 200f, 75f, OpponentTeam[i].Name + " (" + OpponentTeam[i].BatsmanTypeLabel + ")", 14, Color.white);
 				
-				if (OpponentTeam[i].isOut == true)
+				if (OpponentTeam[i].isOut)
 				{
 					gui.DrawTexture(50f,  y + i * 27,857f,20f,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
 					gui.Label(420f, y-2 + i * 27, 175f, 75f, "" + OpponentTeam[i].outStatus, 14, Color.white);
@@ -2146,7 +2146,7 @@ public class GameManager : MonoBehaviour
 				}
 				for (int i = 0; i < PlayerTeam.Count; i++)
 				{
-					if (PlayerTeam[i].isAvailable == true)
+					if (PlayerTeam[i].isAvailable)
 					{
 						Player_Available.Add(PlayerTeam[i]);
 					}
@@ -2173,7 +2173,7 @@ public class GameManager : MonoBehaviour
 			{
 				gui.DrawTexture(50f,	y+22+i * 27,856f,2f,IMAGE_TYPE.TEX_SCOREBOARD_LINES);
 				gui.Label(64f, y + i * 27, 200f, 75f, PlayerTeam[i].Name + " (" + PlayerTeam[i].BatsmanTypeLabel + ")", 14, Color.white);
-				if (PlayerTeam[i].isOut == true)
+				if (PlayerTeam[i].isOut)
 				{
 					gui.DrawTexture(50f,  y + i * 27,857f,20f,IMAGE_TYPE.TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE);
 					gui.Label(420f, y-2 + i * 27, 175f, 75f, "" + PlayerTeam[i].outStatus, 14, Color.white);
@@ -2187,7 +2187,7 @@ public class GameManager : MonoBehaviour
 				gui.Label(672f, y - 2 + i * 27, 175f, 75f, "" + PlayerTeam[i].BatsmanRuns, 14, Color.white);
 				gui.Label(777f, y - 2 + i * 27, 175f, 75f, "" + PlayerTeam[i].BallsPlayed, 14, Color.white);
 				// Only players still available can be chosen. Out or retired rows ignore taps.
-				if(PlayerTeam[i].isAvailable == true && gui.Button(50f,   y-2 + i * 27,857f,20f,string.Empty,GUIStyle.none))
+				if(PlayerTeam[i].isAvailable && gui.Button(50f,   y-2 + i * 27,857f,20f,string.Empty,GUIStyle.none))
 				{
 					BatsMan_Selected_plate_y = y + i * 27;
 					BatsManIndex = i;
@@ -2219,7 +2219,7 @@ public class GameManager : MonoBehaviour
 			// on.
 			StopAllCoroutines();
 			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
-			GameStates.SetCurrent_State_TO(OverChange == true? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME);
+			GameStates.SetCurrent_State_TO(OverChange ? GAME_STATE.BOWLER_SELECT_SCREEN : GAME_STATE.INGAME);
 		}
 	}
 	
@@ -2341,7 +2341,7 @@ public class GameManager : MonoBehaviour
 				}
 				for (int i = 0; i < PlayerTeam.Count; i++)
 				{
-					if (PlayerTeam[i].isBowlerAvailable == true&& PlayerTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
+					if (PlayerTeam[i].isBowlerAvailable && PlayerTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
 					{
 						Player_Available.Add(PlayerTeam[i]);
 					}
@@ -2353,7 +2353,7 @@ public class GameManager : MonoBehaviour
 				// Rows list only bowlers, so the plate row comes from the position within that
 				// bowler-only list. It is then turned into a PlayerId. For example, if players 0
 				// to 2 do not bowl, player 3 is row 0.
-				BowlerIndex = Player_Name_Available.IndexOf((Player_Details)Player_Available[0]);
+				BowlerIndex = Player_Name_Available.IndexOf(Player_Available[0]);
 				Bowler_Selected_plate_y = y + BowlerIndex * 27;
 				BowlerIndex = (Player_Name_Available[BowlerIndex] as Player_Details).PlayerId;
 				Player_Available.Clear();
@@ -2407,7 +2407,7 @@ public class GameManager : MonoBehaviour
 				}
 				for (int i = 0; i < OpponentTeam.Count; i++)
 				{
-					if (OpponentTeam[i].isBowlerAvailable == true && OpponentTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
+					if (OpponentTeam[i].isBowlerAvailable && OpponentTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
 					{
 						Player_Available.Add(OpponentTeam[i]);
 					}
@@ -2417,7 +2417,7 @@ public class GameManager : MonoBehaviour
 					}
 				}
 				// The computer picks a random available bowler and starts the match after 4 s.
-				BowlerIndex = Player_Name_Available.IndexOf((Player_Details)Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
+				BowlerIndex = Player_Name_Available.IndexOf(Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
 				Bowler_Selected_plate_y = y + BowlerIndex * 27;
 				BowlerIndex = (Player_Name_Available[BowlerIndex] as Player_Details).PlayerId;
 				BowlerScript.SharedInstance.SetBowlerDetailsObject();
@@ -2528,7 +2528,7 @@ public class GameManager : MonoBehaviour
 		gui.Label(350f, 80f, 235f, 32f, "END OF INNINGS", 24, Color.white);
 		gui.Label(65f, 145f, 400f, 30f," "+InGamecontroller.SharedInstance.TotalOversToPlay +" Overs Match At "+ GROUND[PlayerPrefs.GetInt("GroundIndex")] , 18, Color.white);
 		// The batting side's name is chosen by the saved isPlayerBatting value.
-		gui.Label(65f, 205f, 650f, 35f, "" +"  " + TEAMS[((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? playerTeamIndex : opponentTeamIndex)] + "  "+ InGamecontroller.SharedInstance.CurrentMatchRuns + "/" + ((InGamecontroller.SharedInstance.WicketCount)) + " of  " + InGamecontroller.SharedInstance.NoOfOversDone + "." + InGamecontroller.SharedInstance.goodBallCnt + "  overs", 22, Color.white);
+		gui.Label(65f, 205f, 650f, 35f, "  " + TEAMS[((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? playerTeamIndex : opponentTeamIndex)] + "  "+ InGamecontroller.SharedInstance.CurrentMatchRuns + "/" + ((InGamecontroller.SharedInstance.WicketCount)) + " of  " + InGamecontroller.SharedInstance.NoOfOversDone + "." + InGamecontroller.SharedInstance.goodBallCnt + "  overs", 22, Color.white);
 		// The rate divides by the overs scheduled, not the overs bowled. For example, 60 runs in a
 		// 10-over match gives 6.0.
 		gui.Label(83f, 245f, 400f, 35f, "R/R :  "+((float)InGamecontroller.SharedInstance.CurrentMatchRuns/(float)InGamecontroller.SharedInstance.TotalOversToPlay).ToString("f1"), 18, Color.white);
@@ -2567,13 +2567,13 @@ public class GameManager : MonoBehaviour
 		}
 		for (int i = 0; i < 3 && i < playerSortedBattingTeamList.Count; i++)
 		{
-			gui.Label(0f, 32*i, 200f, 25f,""+playerSortedBattingTeamList[i].Name, 16, Color.white);	
+			gui.Label(0f, 32*i, 200f, 25f,playerSortedBattingTeamList[i].Name, 16, Color.white);	
 			gui.Label(250f, 32*i, 150f, 25f,""+playerSortedBattingTeamList[i].BatsmanRuns+"("+playerSortedBattingTeamList[i].BallsPlayed+")", 16, Color.white);
 		}
 		
 		for (int i = 0; i < 3 && i < playerSortedBowlingTeamList.Count; i++)
 		{
-			gui.Label(415f,32*i,200f, 25f,""+playerSortedBowlingTeamList[i].Name, 16, Color.white);
+			gui.Label(415f,32*i,200f, 25f,playerSortedBowlingTeamList[i].Name, 16, Color.white);
 			gui.Label(665f,32*i,150f, 25f,""+playerSortedBowlingTeamList[i].Wickets, 16, Color.white);
 		}
 		
@@ -2692,7 +2692,7 @@ public class GameManager : MonoBehaviour
 				}
 			}
 		}
-		else if (isPlayingTournament == true && playerTournamentRoundIndex < 4 && isMatchDraw == false)
+		else if (isPlayingTournament && playerTournamentRoundIndex < 4 && isMatchDraw == false)
 		{
 			if (isPlayerTeamWin)
 			{
@@ -2748,7 +2748,7 @@ public class GameManager : MonoBehaviour
 				}
 			}
 		}
-		else if (isPlayingTournament == true && isMatchDraw == false)
+		else if (isPlayingTournament && isMatchDraw == false)
 		{
 			// Tournament matches name teams by the tournament indexes, not the quick-match ones.
 			if (isPlayerTeamWin)
@@ -3078,7 +3078,7 @@ public class GameManager : MonoBehaviour
 		
 		System.Collections.ArrayList Group;
 		
-		Group = isPlayerInGroupA == true ? Group_B : Group_A;
+		Group = isPlayerInGroupA ? Group_B : Group_A;
 		
 		// Rounds 0 to 2 are group matches, 3 is the semi-final and 4 is the final. Every other
 		// value falls through to the reset at the end.
@@ -3092,7 +3092,7 @@ public class GameManager : MonoBehaviour
 			TourGroundIndex = GROUND.IndexOf(Details[playerTournamentRoundIndex+3]);
 			System.Collections.ArrayList Group_1;
 			
-			Group_1 = isPlayerInGroupA == true ? Group_A : Group_B;
+			Group_1 = isPlayerInGroupA ? Group_A : Group_B;
 			
 			// Opponent and bystanders are positions (0 to 3) inside the player's own group list.
 			// These positions are the GroupTable row numbers, not TEAMS indexes.

@@ -194,9 +194,9 @@ public class InGamecontroller : MonoBehaviour
 	void Start()
 	{
 		_instance	= null;
-		isBowlingOnly = PlayerPrefs.GetInt("isBowlingOnly") == 0 ? false : true;
-		isBattingOnly = PlayerPrefs.GetInt("isBattingOnly") == 0 ? false : true;
-		isBattingBowling = PlayerPrefs.GetInt("isBattingBowling") == 0 ? false : true;
+		isBowlingOnly = PlayerPrefs.GetInt("isBowlingOnly") != 0;
+		isBattingOnly = PlayerPrefs.GetInt("isBattingOnly") != 0;
+		isBattingBowling = PlayerPrefs.GetInt("isBattingBowling") != 0;
 		isDisplayHud	= false;
 		// GroundIndex from PlayerPrefs must be a valid index into GameManager.GROUND, or no prefab
 		// path exists for it.
@@ -208,8 +208,8 @@ public class InGamecontroller : MonoBehaviour
 		
 		// A stored 0, which is also the default when the key is missing, means the tutorial has
 		// not been shown yet. The tutorial states write -1 so it is shown once.
-		showBowlingTutorial			= (PlayerPrefs.GetInt("showBowlingTutorial") == 0) ? true : false;
-		showBattingtutorial			= (PlayerPrefs.GetInt("showBattingtutorial") == 0) ? true : false;
+		showBowlingTutorial			= PlayerPrefs.GetInt("showBowlingTutorial") == 0;
+		showBattingtutorial			= PlayerPrefs.GetInt("showBattingtutorial") == 0;
 		
 		setCurrentInGameStateTo(INGAME_STATES.SHOW_ENTIRE_GROUND_VIEW);
 		if(GameManager.SharedInstance.isPlayingTournament)
@@ -220,8 +220,8 @@ public class InGamecontroller : MonoBehaviour
 		GameManager.SharedInstance.isLoading = false;
 		resetGamestartVariables();
 		MatchEnd				= false;
-		showBowlingTutorial			= (PlayerPrefs.GetInt("showBowlingTutorial") == 0) ? true : false;
-		showBattingtutorial			= (PlayerPrefs.GetInt("showBattingtutorial") == 0) ? true : false;
+		showBowlingTutorial			= PlayerPrefs.GetInt("showBowlingTutorial") == 0;
+		showBattingtutorial			= PlayerPrefs.GetInt("showBattingtutorial") == 0;
 	}
 	
 	/// <summary>
@@ -309,7 +309,7 @@ public class InGamecontroller : MonoBehaviour
 	/// </summary>
 	void Init()
 	{
-		isPlayerBatting					= PlayerPrefs.GetInt("isPlayerBatting") == 0 ? false : true;
+		isPlayerBatting					= PlayerPrefs.GetInt("isPlayerBatting") != 0;
 		TotalOversToPlay				= PlayerPrefs.GetInt("TotalOversToPlay");
 	}
 	
@@ -652,7 +652,7 @@ public class InGamecontroller : MonoBehaviour
 	{
 		runsRequireToWin				= (TargetRuns - CurrentMatchRuns);
 		ballsRemaining					= ((TotalOversToPlay - NoOfOversDone) * 6) - goodBallCnt;
-		if((ballsRemaining != 0 && inningChange == true && isPlayerBatting == true) || (ballsRemaining != 0 && isBattingOnly == true))
+		if((ballsRemaining != 0 && inningChange && isPlayerBatting) || (ballsRemaining != 0 && isBattingOnly))
 		{
 			ReqRunRate					= ((float)runsRequireToWin / ballsRemaining) * 6;
 		}
@@ -739,7 +739,7 @@ public class InGamecontroller : MonoBehaviour
 					setCurrentInGameStateTo(INGAME_STATES.INNING_END);
 				}
 			}
-			else if(inningChange == true)
+			else if(inningChange)
 			{
 				//change control
 				if(NoOfOversDone == TotalOversToPlay || WicketCount >= 10 || CurrentMatchRuns >= TargetRuns)
@@ -786,7 +786,7 @@ public class InGamecontroller : MonoBehaviour
 	public	void CheckGameDecision()
 	{
 		//match_short_over
-		if(MatchEnd == true)
+		if(MatchEnd)
 		{
 			return;
 		}
@@ -1064,7 +1064,7 @@ public class InGamecontroller : MonoBehaviour
 				TossOpponentCaptain.animation.Stop();
 				// The player wins the toss 60% of the time. Otherwise the opponent sends the
 				// player in to bat 40% of the time and bats itself the rest of the time.
-				int random							= (int)Random.Range(0,100);
+				int random							= Random.Range(0,100);
 				if(random < 60)
 				{
 					playerWinToss					= true;
@@ -1072,7 +1072,7 @@ public class InGamecontroller : MonoBehaviour
 				else
 				{
 					playerWinToss					= false;
-					if((int)Random.Range(0,100) < 40)
+					if(Random.Range(0,100) < 40)
 					{
 						opponentSelectToBat			= false;
 						PlayerPrefs.SetInt("isPlayerBatting", 1);
@@ -1083,7 +1083,7 @@ public class InGamecontroller : MonoBehaviour
 						PlayerPrefs.SetInt("isPlayerBatting", 0);
 					}
 				}
-				isPlayerBatting						= PlayerPrefs.GetInt("isPlayerBatting") == 0 ? false : true;
+				isPlayerBatting						= PlayerPrefs.GetInt("isPlayerBatting") != 0;
 				//animate for some time
 				if(playerWinToss == false)
 				{
@@ -1154,7 +1154,7 @@ public class InGamecontroller : MonoBehaviour
 				_currentState						= new CurrentState(battingTutorial);
 				// -1 marks the batting tutorial as shown, so later SHOW_PITCH passes skip it.
 				PlayerPrefs.SetInt("showBattingtutorial",-1);
-				showBattingtutorial					= (PlayerPrefs.GetInt("showBattingtutorial") == 0) ? true : false;
+				showBattingtutorial					= PlayerPrefs.GetInt("showBattingtutorial") == 0;
 				isDisplayHud						= false;
 				StopAllCoroutines();
 				BallScript.SharedInstance.BallCursor.GetChild(0).renderer.enabled = false;
@@ -1163,7 +1163,7 @@ public class InGamecontroller : MonoBehaviour
 			case INGAME_STATES.TUTORIAL_BOWLING:
 				_currentState						= new CurrentState(bowlingTutorial);
 				PlayerPrefs.SetInt("showBowlingTutorial",-1);
-				showBowlingTutorial					= (PlayerPrefs.GetInt("showBowlingTutorial") == 0) ? true : false;
+				showBowlingTutorial					= PlayerPrefs.GetInt("showBowlingTutorial") == 0;
 				isDisplayHud						= false;
 				StopAllCoroutines();
 				BallScript.SharedInstance.BallCursor.GetChild(0).renderer.enabled = true;
@@ -1192,7 +1192,7 @@ public class InGamecontroller : MonoBehaviour
 				}
 				
 				//resetFreeHit
-				if(isResetFreeHitFlag == true)
+				if(isResetFreeHitFlag)
 					isFreeHit						= false;
 				
 				if(BowlerScript.SharedInstance.BowlerObject != null)
@@ -1220,7 +1220,7 @@ public class InGamecontroller : MonoBehaviour
 			{
 				showSideSelectionBtn				= false;
 				// When the player bats, the AI bowls from the left side 81 times in 100.
-				isLeftSideBowler					= (Random.Range(0,100) <= 80) ? true : false;
+				isLeftSideBowler					= Random.Range(0,100) <= 80;
 				Runner.SharedInstance.spawnRunner();
 			}
 			else
@@ -1563,7 +1563,7 @@ public class InGamecontroller : MonoBehaviour
 				int index = (int)Store.SharedInstance.StoreBattingUnLockList[i] * 2;
 				if(gui.Button((895 - i * 55) + 5,96,55,55,(IMAGE_TYPE)(237 + index),((isSelectPowerUp == false)? (IMAGE_TYPE)(237 + index) : (IMAGE_TYPE)(238 + index)),null,""))//since 8 powerup btn
 			 	{
-					if(isSelectPowerUp == true)
+					if(isSelectPowerUp)
 					{	
 						isSelectPowerUp 							= false;
 						enableStorePower((STORE)Store.SharedInstance.StoreBattingUnLockList[i]);
@@ -1582,7 +1582,7 @@ public class InGamecontroller : MonoBehaviour
 				int index = (int)Store.SharedInstance.StoreBowlingUnLockList[i] * 2;
 				if(gui.Button((895 - i * 55) + 5,96,55,55,(IMAGE_TYPE)(237 + index),((isSelectPowerUp == false)? (IMAGE_TYPE)(237 + index) : (IMAGE_TYPE)(238 + index)),null, ""))
 				{
-					if(isSelectPowerUp == true)
+					if(isSelectPowerUp)
 					{
 						isSelectPowerUp 							= false;
 						enableStorePower((STORE)Store.SharedInstance.StoreBowlingUnLockList[i]);
@@ -1709,13 +1709,13 @@ public class InGamecontroller : MonoBehaviour
 			if(gui.Button(195, 427,261,58,IMAGE_TYPE.BTN_TOSS_BATTING_NORMAL,IMAGE_TYPE.BTN_TOSS_BATTING_ACTIVE,null, ""))
 			{
 				PlayerPrefs.SetInt("isPlayerBatting", 1);
-				isPlayerBatting 		= PlayerPrefs.GetInt("isPlayerBatting") == 0 ? false : true;
+				isPlayerBatting 		= PlayerPrefs.GetInt("isPlayerBatting") != 0;
 				setCurrentInGameStateTo(INGAME_STATES.START_BATSMAN_SELECT_SCREEN);
 			}
 			if(gui.Button(504, 427,261,58,IMAGE_TYPE.BTN_TOSS_BOWLING_NORMAL,IMAGE_TYPE.BTN_TOSS_BOWLING_ACTIVE,null,""))
 			{
 				PlayerPrefs.SetInt("isPlayerBatting", 0);
-				isPlayerBatting 		= PlayerPrefs.GetInt("isPlayerBatting") == 0 ? false : true;
+				isPlayerBatting 		= PlayerPrefs.GetInt("isPlayerBatting") != 0;
 				setCurrentInGameStateTo(INGAME_STATES.START_BATSMAN_SELECT_SCREEN);
 			}
 		}
@@ -1723,7 +1723,7 @@ public class InGamecontroller : MonoBehaviour
 		{
 			gui.DrawTexture(180,220,595,129,IMAGE_TYPE.TEX_TOSS_BG_BIG);
 			gui.Label(275, 240,500,75,"OPPONENT WON AND SELECTED ",20,Color.white);
-			if(opponentSelectToBat == true)
+			if(opponentSelectToBat)
 				gui.Label(400, 285,261,58,"BATTING",24,Color.white);
 			else
 				gui.Label(400, 285,261,58,"BOWLING",24,Color.white);
