@@ -117,9 +117,9 @@ public class BallIndicatorScript : MonoBehaviour	{
 			
 			Vector3 pos;
 			
-			// Length 0 gets a tighter scatter of plus or minus 1 against plus or minus 2 for the
+			// A yorker gets a tighter scatter of plus or minus 1 against plus or minus 2 for the
 			// rest.
-			if((int)ballLenghtType == 0) 
+			if(ballLenghtType == BALL_LENGTH_TYPES.YORKER) 
 				 pos =  new Vector3(BallLengthTypes[(int)ballLenghtType].position.x + Random.Range(-1f, 1f)
                        , 0f, 
                         BallLengthTypes[(int)ballLenghtType].position.z + Random.Range(-1f, 1f));
@@ -189,7 +189,7 @@ public class BallIndicatorScript : MonoBehaviour	{
 	{
 		if(InGamecontroller.SharedInstance.isPlayerBatting)
         {
-			if((int)ballLenghtType== 0) {
+			if(ballLenghtType == BALL_LENGTH_TYPES.YORKER) {
 				ballSpinDirection = 2;
 			}else {
 				

@@ -310,10 +310,10 @@ public class BallScript : MonoBehaviour {
 				}
 				Fielder.fieldingActivated = false;
 				ishitToStump = true;
-				// Range(0,100) on ints yields 0..99, so <=60 picks animation 2 with a 61% chance.
+				// Range(0,100) on ints yields 0..99, so <=60 picks BOWLED_3 with a 61% chance.
 				// The other branch yields 0 either way.
 				if(BowlerScript.SharedInstance.bowlerType==BOWLER_TYPE.SPIN_BOWLER)
-					Stumps.SharedInstance.play((STUMPS_ANIMATION)(UnityEngine.Random.Range(0,100)<=60?2:3));
+					Stumps.SharedInstance.play(UnityEngine.Random.Range(0,100)<=60 ? STUMPS_ANIMATION.BOWLED_3 : STUMPS_ANIMATION.BOWLED_4);
 				else
 				Stumps.SharedInstance.play((STUMPS_ANIMATION)(UnityEngine.Random.Range(0,100)<=80?0:0));
 				}
@@ -475,9 +475,9 @@ public class BallScript : MonoBehaviour {
 			case "NearPointToBall":
 			break;	
 			case "Wide":
-			// Type 0 is treated as right-handed: a wide needs x of at least 1 and at or beyond the
+			// For a right-handed batsman a wide needs x of at least 1 and at or beyond the
 			// batsman's x. The left-handed check mirrors this.
-			if((int)BatsmanScript.SharedInstance.batsManType==0)
+			if(BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN)
 			{
 				if(transform.position.x>= 1f)
 				if(transform.position.x >= BatsmanScript.SharedInstance.transform.position.x)

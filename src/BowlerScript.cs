@@ -126,9 +126,9 @@ public class BowlerScript : MonoBehaviour {
 			if(bowlerType == BOWLER_TYPE.SPIN_BOWLER){
 				// Clip index 12 or 11 is for a left-side bowler, and adding 2 gives the right-side
 				// variant: spin uses 12 or 14, pace uses 11 or 13.
-				animation_Parent.clip = animationClip [12 + (InGamecontroller.SharedInstance.isLeftSideBowler ? 0 : 2)];//new LH RH
+				animation_Parent.clip = animationClip [(int)BOWLER_STATES.BOWLER_SPIN_RUN + (InGamecontroller.SharedInstance.isLeftSideBowler ? 0 : 2)];//new LH RH
 			}else{
-				animation_Parent.clip = animationClip [11 + (InGamecontroller.SharedInstance.isLeftSideBowler ? 0 : 2)];//new LH RH
+				animation_Parent.clip = animationClip [(int)BOWLER_STATES.BOWLER_FAST_RUN + (InGamecontroller.SharedInstance.isLeftSideBowler ? 0 : 2)];//new LH RH
 			}
 
 			animation_Parent.Play();

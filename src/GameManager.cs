@@ -140,8 +140,8 @@ public class GameManager : MonoBehaviour
 		BowlerIndex=0;
 		BatsManIndex=2;
 		selectOpener = true;
-		// TEAMS order fixes the team index used everywhere else: flag image 25+index, name strip
-		// row, Teams_lowerCase.
+		// TEAMS order fixes the team index used everywhere else: flag image
+		// TEX_FLAG_INDIA+index, name strip row, Teams_lowerCase.
 		TEAMS.Add("INDIA");
 		TEAMS.Add("PAKISTAN");
 		TEAMS.Add("SOUTH AFRICA");
@@ -603,8 +603,8 @@ public class GameManager : MonoBehaviour
 		// a 24 px group shows one country, e.g. index 3 is offset -72.
 		gui.DrawTexture(0f,-24*playerTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();
-		// Flag images are laid out in IMAGE_TYPE from value 25 onward, in TEAMS order.
-		gui.DrawTexture(166f,308f,183f,113f,(IMAGE_TYPE)(25+playerTeamIndex));
+		// Flag images are laid out in IMAGE_TYPE from TEX_FLAG_INDIA onward, in TEAMS order.
+		gui.DrawTexture(166f,308f,183f,113f,IMAGE_TYPE.TEX_FLAG_INDIA + playerTeamIndex);
 		if (gui.Button(100f,334f,68f,68f,IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL,IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE) )
 		{
 			// Stepping skips the team the opponent already holds, so the two sides never match.
@@ -649,7 +649,7 @@ public class GameManager : MonoBehaviour
 		gui.BeginGroup(642f,240f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*opponentTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();
-		gui.DrawTexture(614f,308f,183f,113f,(IMAGE_TYPE)(25+opponentTeamIndex));
+		gui.DrawTexture(614f,308f,183f,113f,IMAGE_TYPE.TEX_FLAG_INDIA + opponentTeamIndex);
 		if (gui.Button(548f,334f,68f,68f,IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL,IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE) )
 		{
 			opponentTeamIndex--;
@@ -907,7 +907,7 @@ public class GameManager : MonoBehaviour
 		gui.BeginGroup(332f,214f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*TournamentplayerTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();
-		gui.DrawTexture(392f,283f,183f,113f,(IMAGE_TYPE)(25+TournamentplayerTeamIndex));
+		gui.DrawTexture(392f,283f,183f,113f,IMAGE_TYPE.TEX_FLAG_INDIA + TournamentplayerTeamIndex);
 		if (gui.Button(324f,304f,68f,68f,IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL,IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE) )
 		{
 			// The tournament picker wraps 0 to 7 with no exclusion, since the opponent comes from
@@ -1124,13 +1124,13 @@ public class GameManager : MonoBehaviour
 		gui.BeginGroup(110f,240f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*TournamentplayerTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();
-		gui.DrawTexture(166f,310f,183f,113f,(IMAGE_TYPE)(25+TournamentplayerTeamIndex));
+		gui.DrawTexture(166f,310f,183f,113f,IMAGE_TYPE.TEX_FLAG_INDIA + TournamentplayerTeamIndex);
 		
 		gui.BeginGroup(647f,240f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*TournamentOppenentTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();
 		
-		gui.DrawTexture(620f,310f,183f,113f,(IMAGE_TYPE)(25+TournamentOppenentTeamIndex));
+		gui.DrawTexture(620f,310f,183f,113f,IMAGE_TYPE.TEX_FLAG_INDIA + TournamentOppenentTeamIndex);
 		
 		if (Tournament_PopUp_Flag)
 		{
@@ -1351,7 +1351,7 @@ public class GameManager : MonoBehaviour
 		gui.DrawTexture (0f, 0f, 960f, 640f, IMAGE_TYPE.TEX_SCOREBOARD_BG);
 		if (battingScoreBoard)
 		{
-		gui.DrawTexture(70f,15f,70f,36f,(IMAGE_TYPE)(25+BattingTeamIndex));
+		gui.DrawTexture(70f,15f,70f,36f,IMAGE_TYPE.TEX_FLAG_INDIA + BattingTeamIndex);
 		gui.BeginGroup(160f,22f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*BattingTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 		gui.EndGroup();
@@ -1377,7 +1377,7 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-		gui.DrawTexture(70f,15f,70f,36f,(IMAGE_TYPE)(25+BowlingTeamIndex));
+		gui.DrawTexture(70f,15f,70f,36f,IMAGE_TYPE.TEX_FLAG_INDIA + BowlingTeamIndex);
 		gui.BeginGroup(160f,22f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*BowlingTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 		gui.EndGroup();
@@ -2074,7 +2074,7 @@ public class GameManager : MonoBehaviour
 		gui.Label(400f, 15f, 125f, 50f, "BATTING", 20, Color.white);
 		if (PlayerPrefs.GetInt("isPlayerBatting") == 0)
 		{
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + opponentTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + opponentTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * opponentTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2161,7 +2161,7 @@ public class GameManager : MonoBehaviour
 				Player_Available = null;
 			}
 			
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + playerTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + playerTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * playerTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2230,7 +2230,7 @@ public class GameManager : MonoBehaviour
 		gui.Label(400f, 15f, 125f, 50f, "BATTING", 20, Color.white);
 		if (PlayerPrefs.GetInt("isPlayerBatting") == 0)
 		{
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + opponentTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + opponentTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * opponentTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2274,7 +2274,7 @@ public class GameManager : MonoBehaviour
 				selectBatsman = false;
 			}
 			
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + playerTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + playerTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * playerTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2362,7 +2362,7 @@ public class GameManager : MonoBehaviour
 				selectBowler = false;		
 			}
 			
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + playerTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + playerTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * playerTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2427,7 +2427,7 @@ public class GameManager : MonoBehaviour
 				selectBowler = false;		
 			}
 			
-			gui.DrawTexture(70f, 15f, 70f, 36f, (IMAGE_TYPE)(25 + opponentTeamIndex));
+			gui.DrawTexture(70f, 15f, 70f, 36f, IMAGE_TYPE.TEX_FLAG_INDIA + opponentTeamIndex);
 			gui.BeginGroup(160, 20, 214f, 24f);
 			gui.DrawTexture(0f, -24 * opponentTeamIndex, 214f, 192f, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 			gui.EndGroup();
@@ -2512,14 +2512,14 @@ public class GameManager : MonoBehaviour
     {
 		gui.DrawTexture(0f, 0f, 960f, 640f, IMAGE_TYPE.TEX_COMMON_WIN_SCREEN);
         gui.DrawTexture(0f, 0f, 960f, 640f, IMAGE_TYPE.TEX_SCORE_COMMON_BG);		
-		gui.DrawTexture(137f,8f,70f,36f,(IMAGE_TYPE)(25+playerTeamIndex));
+		gui.DrawTexture(137f,8f,70f,36f,IMAGE_TYPE.TEX_FLAG_INDIA + playerTeamIndex);
 		gui.BeginGroup(218f,15f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*playerTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 		gui.EndGroup();
 		
 		gui.Label(459f, 18f, 50f, 35f, "vs", 16, Color.white);
 		
-		gui.DrawTexture(523f,8f,70f,36f,(IMAGE_TYPE)(25+opponentTeamIndex));
+		gui.DrawTexture(523f,8f,70f,36f,IMAGE_TYPE.TEX_FLAG_INDIA + opponentTeamIndex);
 		gui.BeginGroup(599f,15f,214f,24f,string.Empty);
 		gui.DrawTexture(0f,-24*opponentTeamIndex,214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 		gui.EndGroup();
@@ -2926,54 +2926,53 @@ public class GameManager : MonoBehaviour
 	
 	void setGroupTablePoints()
 	{
-		// GroupTable columns are 0 = wins, 1 = losses, 2 = draws and 3 = points. A win earns 2
-		// points, a draw 1 point each, a loss nothing.
+		// A win earns 2 points, a draw 1 point each, a loss nothing.
 		if (isPlayerTeamWin)
 		{
 			//team win
-			GroupTable[playerTeamGroupIndex , 0]++;
+			GroupTable[playerTeamGroupIndex , (int)GROUP_TABLE.WIN]++;
 			//team win 2 points
-			GroupTable[playerTeamGroupIndex , 3]+= 2;
+			GroupTable[playerTeamGroupIndex , (int)GROUP_TABLE.POINTS]+= 2;
 			//team lost
-			GroupTable[opponentTeamGroupindex , 1]++;
+			GroupTable[opponentTeamGroupindex , (int)GROUP_TABLE.LOST]++;
 		}
 		else if (isMatchDraw)
 		{
-			GroupTable[playerTeamGroupIndex , 2]++;
-			GroupTable[opponentTeamGroupindex , 2]++;
+			GroupTable[playerTeamGroupIndex , (int)GROUP_TABLE.TIED]++;
+			GroupTable[opponentTeamGroupindex , (int)GROUP_TABLE.TIED]++;
 			
-			GroupTable[playerTeamGroupIndex , 3]++;
-			GroupTable[opponentTeamGroupindex , 3]++;
+			GroupTable[playerTeamGroupIndex , (int)GROUP_TABLE.POINTS]++;
+			GroupTable[opponentTeamGroupindex , (int)GROUP_TABLE.POINTS]++;
 		}
 		else if (isPlayerTeamWin == false)
 		{
-			GroupTable[playerTeamGroupIndex , 1]++;
-			GroupTable[opponentTeamGroupindex , 0]++;
+			GroupTable[playerTeamGroupIndex , (int)GROUP_TABLE.LOST]++;
+			GroupTable[opponentTeamGroupindex , (int)GROUP_TABLE.WIN]++;
 			
-			GroupTable[opponentTeamGroupindex , 3]+= 2;	
+			GroupTable[opponentTeamGroupindex , (int)GROUP_TABLE.POINTS]+= 2;	
 		}
 		
 		// The bystander wins 60% of the time, but only if that win would still leave its points at
 		// or below the player's. For example, a bystander on 2 points with the player on 4 may win
 		// (2+2 <= 4), while one on 4 with the player on 4 cannot. Otherwise it is booked a loss.
-		if(UnityEngine.Random.Range(0,100) < 60 && GroupTable[otherGroupTeam_1,3] + 2 <= GroupTable[playerTeamGroupIndex,3])
+		if(UnityEngine.Random.Range(0,100) < 60 && GroupTable[otherGroupTeam_1,(int)GROUP_TABLE.POINTS] + 2 <= GroupTable[playerTeamGroupIndex,(int)GROUP_TABLE.POINTS])
 		{
-			GroupTable[otherGroupTeam_1, 0]++;
-			GroupTable[otherGroupTeam_1 , 3]+= 2;
+			GroupTable[otherGroupTeam_1, (int)GROUP_TABLE.WIN]++;
+			GroupTable[otherGroupTeam_1 , (int)GROUP_TABLE.POINTS]+= 2;
 		}
 		else
 		{
-			GroupTable[otherGroupTeam_1, 1]++;			
+			GroupTable[otherGroupTeam_1, (int)GROUP_TABLE.LOST]++;			
 		}
 		
-		if(UnityEngine.Random.Range(0,100) < 60 && GroupTable[otherGroupTeam_2,3] + 2 <= GroupTable[playerTeamGroupIndex,3])
+		if(UnityEngine.Random.Range(0,100) < 60 && GroupTable[otherGroupTeam_2,(int)GROUP_TABLE.POINTS] + 2 <= GroupTable[playerTeamGroupIndex,(int)GROUP_TABLE.POINTS])
 		{
-			GroupTable[otherGroupTeam_2, 0]++;
-			GroupTable[otherGroupTeam_2 , 3]+= 2;
+			GroupTable[otherGroupTeam_2, (int)GROUP_TABLE.WIN]++;
+			GroupTable[otherGroupTeam_2 , (int)GROUP_TABLE.POINTS]+= 2;
 		}
 		else
 		{
-			GroupTable[otherGroupTeam_2, 1]++;			
+			GroupTable[otherGroupTeam_2, (int)GROUP_TABLE.LOST]++;			
 		}
 		
 		// Persisted at once, so the table survives a restart between group matches.

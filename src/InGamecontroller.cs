@@ -1561,7 +1561,7 @@ public class InGamecontroller : MonoBehaviour
 			for(int i = 0,j = Store.SharedInstance.StoreBattingUnLockList.Count; i < j; i++)
 			{
 				int index = (int)Store.SharedInstance.StoreBattingUnLockList[i] * 2;
-				if(gui.Button((895 - i * 55) + 5,96,55,55,(IMAGE_TYPE)(237 + index),((isSelectPowerUp == false)? (IMAGE_TYPE)(237 + index) : (IMAGE_TYPE)(238 + index)),null,""))//since 8 powerup btn
+				if(gui.Button((895 - i * 55) + 5,96,55,55,IMAGE_TYPE.BTN_POWER_SPRING_BAT_NORMAL + index,((isSelectPowerUp == false)? IMAGE_TYPE.BTN_POWER_SPRING_BAT_NORMAL + index : IMAGE_TYPE.BTN_POWER_SPRING_BAT_ACTIVE + index),null,""))//since 8 powerup btn
 			 	{
 					if(isSelectPowerUp)
 					{	
@@ -1580,7 +1580,7 @@ public class InGamecontroller : MonoBehaviour
 			for(int i = 0,j = Store.SharedInstance.StoreBowlingUnLockList.Count ; i < j; i ++)
 			{
 				int index = (int)Store.SharedInstance.StoreBowlingUnLockList[i] * 2;
-				if(gui.Button((895 - i * 55) + 5,96,55,55,(IMAGE_TYPE)(237 + index),((isSelectPowerUp == false)? (IMAGE_TYPE)(237 + index) : (IMAGE_TYPE)(238 + index)),null, ""))
+				if(gui.Button((895 - i * 55) + 5,96,55,55,IMAGE_TYPE.BTN_POWER_SPRING_BAT_NORMAL + index,((isSelectPowerUp == false)? IMAGE_TYPE.BTN_POWER_SPRING_BAT_NORMAL + index : IMAGE_TYPE.BTN_POWER_SPRING_BAT_ACTIVE + index),null, ""))
 				{
 					if(isSelectPowerUp)
 					{
@@ -1685,7 +1685,7 @@ public class InGamecontroller : MonoBehaviour
 	{
 		gui.DrawTexture(0,0,960,640,IMAGE_TYPE.TEX_SCORE_COMMON_BG);
 		gui.DrawTexture(431,540,96,100,IMAGE_TYPE.TEX_RALLETEC_LOGO);
-		gui.DrawTexture(137,8,70,36,(IMAGE_TYPE)(25+GameManager.SharedInstance.playerTeamIndex));
+		gui.DrawTexture(137,8,70,36,IMAGE_TYPE.TEX_FLAG_INDIA + GameManager.SharedInstance.playerTeamIndex);
 		
 		gui.BeginGroup(218,15,214,24,"");
 		// The country name strip holds one 24-unit row per team. The group shows only the row for
@@ -1694,7 +1694,7 @@ public class InGamecontroller : MonoBehaviour
 		gui.EndGroup();
 		
 		gui.Label(459, 18,50,35,"vs",16,Color.white);
-		gui.DrawTexture(523,8,70,36,(IMAGE_TYPE)(25+GameManager.SharedInstance.opponentTeamIndex));
+		gui.DrawTexture(523,8,70,36,IMAGE_TYPE.TEX_FLAG_INDIA + GameManager.SharedInstance.opponentTeamIndex);
 		gui.BeginGroup(599,15,214,24,"");
 		gui.DrawTexture(0,-24*GameManager.SharedInstance.opponentTeamIndex,214,192,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 		gui.EndGroup();
@@ -1736,7 +1736,7 @@ public class InGamecontroller : MonoBehaviour
 		gui.DrawTexture(0,0,960,640,IMAGE_TYPE.TEX_COMMON_BG);
 		gui.DrawTexture(129,150,685,384,IMAGE_TYPE.TEX_TARGET_SCREEN_BG);
 		gui.DrawTexture(431,540,96,100,IMAGE_TYPE.TEX_RALLETEC_LOGO);
-		gui.DrawTexture(379,245,183, 113, (IMAGE_TYPE)(25+((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? GameManager.SharedInstance.playerTeamIndex : GameManager.SharedInstance.opponentTeamIndex)));
+		gui.DrawTexture(379,245,183, 113, IMAGE_TYPE.TEX_FLAG_INDIA + ((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? GameManager.SharedInstance.playerTeamIndex : GameManager.SharedInstance.opponentTeamIndex));
 		gui.BeginGroup(364,192,273,24,"");
 		gui.DrawTexture(0, -24*((PlayerPrefs.GetInt("isPlayerBatting") == 1) ? GameManager.SharedInstance.playerTeamIndex : GameManager.SharedInstance.opponentTeamIndex),214,192,IMAGE_TYPE.TEX_COUNTRY_NAME_CENTER);
 		gui.EndGroup();

@@ -73,9 +73,9 @@ public class WicketKeeper : MonoBehaviour {
 	}
 
 	public void spawnKeeper () {
-		// batsManType 0 puts the keeper on RightSidePosition; any other value puts him on
+		// A right-handed batsman puts the keeper on RightSidePosition, a left-handed one on
 		// LeftSidePosition.
-		transform.position = (int)BatsmanScript.SharedInstance.batsManType == 0 ? RightSidePosition.position : LeftSidePosition.position;
+		transform.position = BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN ? RightSidePosition.position : LeftSidePosition.position;
 		transform.eulerAngles = IdlePosition.eulerAngles;
 		// idle only starts a run to the stumps after something sets runFlag back to true.
 		runFlag = false;

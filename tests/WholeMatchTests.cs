@@ -163,10 +163,10 @@ public class WholeMatchTests : Play
 		int played = 0;
 		for (int team = 0; team < 4; team++)
 		{
-			played += manager.GroupTable[team, 0] + manager.GroupTable[team, 1] + manager.GroupTable[team, 2];
+			played += manager.GroupTable[team, (int)GROUP_TABLE.WIN] + manager.GroupTable[team, (int)GROUP_TABLE.LOST] + manager.GroupTable[team, (int)GROUP_TABLE.TIED];
 		}
 		Assert.Equal(4, played);
-		int playerWins = manager.GroupTable[manager.playerTeamGroupIndex, 0];
+		int playerWins = manager.GroupTable[manager.playerTeamGroupIndex, (int)GROUP_TABLE.WIN];
 
 		ToMainMenu();
 		Tap("BTN_TOURNAMENT_NORMAL");
@@ -175,7 +175,7 @@ public class WholeMatchTests : Play
 		Engine.Frame();
 		Assert.Equal(GAME_STATE.GROUP_POINTS_TABLE, GameStates.currentState);
 		Assert.Equal("PAKISTAN", GameManager.SharedInstance.TEAMS[PlayerPrefs.GetInt("TournamentplayerTeamIndex")]);
-		Assert.Equal(playerWins, GameManager.SharedInstance.GroupTable[GameManager.SharedInstance.playerTeamGroupIndex, 0]);
+		Assert.Equal(playerWins, GameManager.SharedInstance.GroupTable[GameManager.SharedInstance.playerTeamGroupIndex, (int)GROUP_TABLE.WIN]);
 	}
 
 	[Fact]
