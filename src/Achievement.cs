@@ -25,7 +25,7 @@ public class Achievement : MonoBehaviour {
 		}
 	}
 
-	private float plateX = -53;
+	private float plateY = -53;
 	
 	// Use this for initialization
 	void Start () {
@@ -36,7 +36,7 @@ public class Achievement : MonoBehaviour {
 		
 		if (showAchievement) {
 			
-			gui.BeginGroup(205, plateX+8, 514, 53);
+			gui.BeginGroup(205, plateY+8, 514, 53);
 			
 			gui.DrawTexture(0, 0, 514, 53, IMAGE_TYPE.TEX_ICONS_PLATE_DESIGN);
 			
@@ -46,7 +46,7 @@ public class Achievement : MonoBehaviour {
 			
 			gui.EndGroup();
 			
-			gui.BeginGroup(212, plateX-1, 53, 55);
+			gui.BeginGroup(212, plateY-1, 53, 55);
 			
 			// Icons sit side by side 53 wide in one strip, so the id times 53 shifts the wanted
 			// icon into the 53-wide group.
@@ -94,24 +94,24 @@ public class Achievement : MonoBehaviour {
 		
 		achievementList.RemoveAt(0);
 		
-		plateX = -53;
+		plateY = -53;
 		
 		// Slides from -53 to 0 at 150 units per second, about 0.35 seconds each way.
-		while(plateX <= 0) {
+		while(plateY <= 0) {
 			
 			yield return new WaitForSeconds(0);
 			
-			plateX += Time.deltaTime * 150;
+			plateY += Time.deltaTime * 150;
 			
 		}
 		
 		yield return new WaitForSeconds(1.4f);
 		
-		while(plateX >= -53) {
+		while(plateY >= -53) {
 			
 			yield return new WaitForSeconds(0);
 			
-			plateX -= Time.deltaTime * 150;
+			plateY -= Time.deltaTime * 150;
 		}
 		
 		showAchievement = false;

@@ -11,7 +11,7 @@ public class BallIndicatorScript : MonoBehaviour	{
 	
 	public int bowlingMaxSpeed;
 	public int bowlingMinSpeed;
-	private int bowlingSpeedConstant;
+	private int bowlingSpeedRange;
 	
 	public Transform[] BallLengthTypes;
 	
@@ -43,7 +43,7 @@ public class BallIndicatorScript : MonoBehaviour	{
 	
 		size = new Vector2(40, indicatorLength);
 		
-		bowlingSpeedConstant = bowlingMaxSpeed - bowlingMinSpeed;
+		bowlingSpeedRange = bowlingMaxSpeed - bowlingMinSpeed;
 	
 		BallCursorTrans =  GameObject.FindGameObjectWithTag("Ball_Cursor").transform;
 
@@ -87,9 +87,9 @@ public class BallIndicatorScript : MonoBehaviour	{
 	{
 		float distance = float.PositiveInfinity;
 		
-		int count = -1;
+		int nearestIndex = -1;
 		
-		// Null entries are skipped; if all are null, count stays -1 and that is returned as the
+		// Null entries are skipped; if all are null, nearestIndex stays -1 and that is returned as the
 		// length type.
 		for(int i=0; i < BallLengthTypes.Length; i++){
 			if(BallLengthTypes[i]!=null)
@@ -99,12 +99,12 @@ public class BallIndicatorScript : MonoBehaviour	{
 				if ( dist < distance)
 				{
 					distance = dist;
-					count = i;
+					nearestIndex = i;
 				}
 			}	
 		}
 		
-		return (BALL_LENGTH_TYPES)count;
+		return (BALL_LENGTH_TYPES)nearestIndex;
 	}
 
 	public void setBallCursor()
@@ -115,20 +115,20 @@ public class BallIndicatorScript : MonoBehaviour	{
 			// being exclusive.
 			ballLenghtType = (BALL_LENGTH_TYPES) Random.Range(0, BowlerScript.SharedInstance.bowlerType == BOWLER_TYPE.SPIN_BOWLER ? 2:4);
 			
-			Vector3 pos;
+			Vector3 cursorPos;
 			
 			// A yorker gets a tighter scatter of plus or minus 1 against plus or minus 2 for the
 			// rest.
 			if(ballLenghtType == BALL_LENGTH_TYPES.YORKER) 
-				 pos =  new Vector3(BallLengthTypes[(int)ballLenghtType].position.x + Random.Range(-1f, 1f)
+				 cursorPos =  new Vector3(BallLengthTypes[(int)ballLenghtType].position.x + Random.Range(-1f, 1f)
                        , 0f, 
                         BallLengthTypes[(int)ballLenghtType].position.z + Random.Range(-1f, 1f));
 			else
-				 pos =  new Vector3(BallLengthTypes[(int)ballLenghtType].position.x + Random.Range(-2f, 2f)
+				 cursorPos =  new Vector3(BallLengthTypes[(int)ballLenghtType].position.x + Random.Range(-2f, 2f)
                       , 0f, 
                       BallLengthTypes[(int)ballLenghtType].position.z + Random.Range(-2f, 2f));
 			
-			BallCursorTrans.position = pos;
+			BallCursorTrans.position = cursorPos;
 			
 			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SET_BOWLING_SPEED);
 		}else{
@@ -182,7 +182,7 @@ public class BallIndicatorScript : MonoBehaviour	{
 	{
 		// A value of 0 gives bowlingMaxSpeed and 1 gives bowlingMinSpeed; with 150 and 110, 0.5
 		// gives 130.
-		return (int)(bowlingMaxSpeed - bowlingSpeedConstant *indicatorCurrentValue);
+		return (int)(bowlingMaxSpeed - bowlingSpeedRange *indicatorCurrentValue);
 	}
 	
 	public void SetSpinDirection()

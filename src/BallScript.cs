@@ -24,7 +24,7 @@ public class BallScript : MonoBehaviour {
 	public Transform[] shotAccuracyTypes;
 	public SHOT_ACCURACY shotAccuracyType;
 	public string shotAccuracyLabel;
-	private float tempSpeed;
+	private float defaultSpeed;
 	private bool batBodyConflict;
 	public float shotPowerPercent;
 	
@@ -54,7 +54,7 @@ public class BallScript : MonoBehaviour {
 	public bool isBallThrownAtWeeketKeeper;	
 	
 	/// <summary>
-	/// useTranslate starts at -1 so the ball stays put until bowled. tempSpeed keeps the inspector
+	/// useTranslate starts at -1 so the ball stays put until bowled. defaultSpeed keeps the inspector
 	/// lob speed, so resetBallVariables can restore it after setNearLobTrajectoryVariables changes
 	/// it.
 	/// </summary>
@@ -64,7 +64,7 @@ public class BallScript : MonoBehaviour {
 		BallCursor = GameObject.FindGameObjectWithTag("Ball_Cursor").transform;
 		target = BallCursor;
 		useTranslate = -1;		
-		tempSpeed = speed;
+		defaultSpeed = speed;
 		
 		
 	}
@@ -184,23 +184,23 @@ public class BallScript : MonoBehaviour {
 	/// </summary>
 	public void setShotAccuracyType()
 	{		
-		float maxDistance = Mathf.Infinity;
-		int IndexType = -1;		
+		float nearestDistance = Mathf.Infinity;
+		int nearestIndex = -1;		
 		for(int i=0;i<shotAccuracyTypes.Length;i++)
 		{	
 			if(shotAccuracyTypes[i]!=null)
 			{
 				float dist = Vector3.Distance(shotAccuracyTypes[i].transform.position , Accuracy_Ball.position);
-				if(dist<maxDistance)
+				if(dist<nearestDistance)
 				{
-					maxDistance = dist;
-					IndexType = i;
+					nearestDistance = dist;
+					nearestIndex = i;
 				}
 			}
 			
 		}
-		shotAccuracyType = (SHOT_ACCURACY)IndexType;
-		shotAccuracyLabel = shotAccuracyTypes[IndexType].transform.name;
+		shotAccuracyType = (SHOT_ACCURACY)nearestIndex;
+		shotAccuracyLabel = shotAccuracyTypes[nearestIndex].transform.name;
 		
 	}
 	
@@ -241,7 +241,7 @@ public class BallScript : MonoBehaviour {
 		startPos = Vector3.zero;
 		transform.rigidbody.isKinematic=true;
 		BallCursor.GetChild(0).renderer.enabled = true;
-		speed = tempSpeed;		
+		speed = defaultSpeed;		
 		Fielder.fieldingActivated  = false;
 		
 		Accuracy_Ball.position = new Vector3(Accuracy_Ball.position.x,Accuracy_Ball.position.y,-29.46f);
@@ -336,18 +336,18 @@ public class BallScript : MonoBehaviour {
 						// GroundIndex 1 or above gives 75, else 65. The force is percent times
 						// bowlingSpeed, e.g. 75 × 20 = 1500.
 						shotPowerPercent = PlayerPrefs.GetInt("GroundIndex") >= 1 ? 75:65;
-						float distance = shotPowerPercent*bowlingSpeed;						
+						float shotForce = shotPowerPercent*bowlingSpeed;						
 						if(BatsmanScript.SharedInstance._currentState==BatsmanScript.SharedInstance.idle)
 						{	
 							GameObject temp = new GameObject();
 							// An idle batsman sends the ball off at a random yaw of 110..249
 							// degrees.
 							temp.transform.rotation = Quaternion.Euler(0,UnityEngine.Random.Range(110,250),0);
-							transform.rigidbody.AddForce(distance*temp.transform.forward,ForceMode.Acceleration);
+							transform.rigidbody.AddForce(shotForce*temp.transform.forward,ForceMode.Acceleration);
 							Destroy(temp);
 						}
 						else
-							transform.rigidbody.AddForce(distance*BatsmanScript.SharedInstance.shotDirection,ForceMode.Acceleration);
+							transform.rigidbody.AddForce(shotForce*BatsmanScript.SharedInstance.shotDirection,ForceMode.Acceleration);
 					}
 					isHitToBody = true;					
 					BatsmanScript.SharedInstance.isEnableSwipeHandler = false;					
@@ -390,8 +390,8 @@ public class BallScript : MonoBehaviour {
 				{
 					shotPowerPercent = 40;
 				}
-				float distance = shotPowerPercent*bowlingSpeed;				
-				transform.rigidbody.AddForce(distance*BatsmanScript.SharedInstance.shotDirection,ForceMode.Acceleration);
+				float shotForce = shotPowerPercent*bowlingSpeed;				
+				transform.rigidbody.AddForce(shotForce*BatsmanScript.SharedInstance.shotDirection,ForceMode.Acceleration);
 			}
 			InGamecontroller.SharedInstance.takeRunDecision= true;		
 			isHitToBat = true;			

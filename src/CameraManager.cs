@@ -313,9 +313,9 @@ public class CameraManager : MonoBehaviour {
 		int index = -1;
 		for (int i = 0; i < Cameras.Length; i++) {
 			if(Cameras[i] != null) {
-				float distance = Vector3.Distance(Cameras[i].transform.position,getBallTransform().position);
-				if(distance < minValue) {
-					minValue = distance;
+				float ballDistance = Vector3.Distance(Cameras[i].transform.position,getBallTransform().position);
+				if(ballDistance < minValue) {
+					minValue = ballDistance;
 					index = i;
 				}
 			}
@@ -327,9 +327,9 @@ public class CameraManager : MonoBehaviour {
 		// The ball is cached after the first successful lookup. Before the ball exists this
 		// returns null.
 		if(Ball == null){
-			GameObject b = GameObject.FindGameObjectWithTag("Ball");
-			if(b != null){
-				Ball = b.transform;
+			GameObject ballObject = GameObject.FindGameObjectWithTag("Ball");
+			if(ballObject != null){
+				Ball = ballObject.transform;
 			}
 		}
 		return Ball;

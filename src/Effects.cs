@@ -26,7 +26,7 @@ public class Effects : MonoBehaviour
 	private Vector2 offset = new Vector2 ();
 	
 	
-	bool stopcoroutine=false;
+	bool allowDelayedEffect=false;
 	int totalcell;
 	float width;
 	float height;
@@ -77,7 +77,7 @@ public class Effects : MonoBehaviour
 	public void DisplayEffectAfter(EFFECTS effect , float sec){
 		// Setting this lets a delayed effect fire; DisplayEffect(NONE) clears it and stops all
 		// coroutines so pending effects are dropped.
-		stopcoroutine=true;
+		allowDelayedEffect=true;
 		StartCoroutine(EffectWait(effect,sec));
 	}
 	
@@ -97,7 +97,7 @@ public class Effects : MonoBehaviour
 	{
 		yield return new WaitForSeconds(sec);
 		
-		if(stopcoroutine)
+		if(allowDelayedEffect)
 		{
 			DisplayEffect(effect);
 		}
@@ -126,7 +126,7 @@ public class Effects : MonoBehaviour
 			MySound.StopSound(SOUND_CLIP.CROWD_MEDIUM, BowlerScript.SharedInstance.transform);
 			MySound.StopSound(SOUND_CLIP.CROWD_MEDIUM, Umpire.SharedInstance.transform);
 			
-			stopcoroutine=false;
+			allowDelayedEffect=false;
 			StopAllCoroutines();
 			
 			break;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class GUIManager : MonoBehaviour {
-	bool store_popup_exit=false;
+	bool exit_popup=false;
 	int backkeypresscount=0;
 	void Start() {
 		gui.SetQualityLevel ();
@@ -16,7 +16,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		
 		if(gui.Button (300, 350, 121, 67, IMAGE_TYPE.BTN_NO_NORMAL, IMAGE_TYPE.BTN_NO_ACTIVE)) {
-			store_popup_exit=false;
+			exit_popup=false;
 			backkeypresscount=0;
 			// Choosing No restores normal time scale along with closing the prompt.
 			Time.timeScale=1f;
@@ -31,7 +31,7 @@ public class GUIManager : MonoBehaviour {
 				// On the main menu the first press opens the exit prompt; a second press while it
 				// is open closes it and resets the count.
 				backkeypresscount++;
-				store_popup_exit=true;
+				exit_popup=true;
 			}
 			else if(GameStates.currentState == GAME_STATE.INGAME) {
 				GameStates.SetCurrent_State_TO(GAME_STATE.PAUSE_MENU);
@@ -57,9 +57,9 @@ public class GUIManager : MonoBehaviour {
 			else{  
 				gui.backkeypressflag=true;
 			}
-			if(store_popup_exit && (backkeypresscount>=2)){
+			if(exit_popup && (backkeypresscount>=2)){
 				backkeypresscount=0;
-				store_popup_exit=false;
+				exit_popup=false;
 			}
 		} 
 		if (InGamecontroller.SharedInstance) {
@@ -73,13 +73,13 @@ public class GUIManager : MonoBehaviour {
 		gui.setGUIScale();
 		// While the prompt is shown, the current screen draws disabled underneath and the prompt
 		// draws enabled on top.
-		if(store_popup_exit){ 
+		if(exit_popup){ 
 			GUI.enabled=false;
 		}
 		if(GameStates._currentState != null) {
 			GameStates._currentState();
 		}
-		if(store_popup_exit) {
+		if(exit_popup) {
 			GUI.enabled=true;
 			PopUp_Exit();
 		}

@@ -421,10 +421,10 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// Losing focus during a match opens the pause menu. The pause menu then stops time by itself.
 	/// </summary>
-	void OnApplicationFocus (bool pauseStatus)
+	void OnApplicationFocus (bool hasFocus)
 	{
-		print ("pausestatus" + pauseStatus);
-		if (!pauseStatus && SharedInstance != null && GameStates.currentState == GAME_STATE.INGAME)
+		print ("pausestatus" + hasFocus);
+		if (!hasFocus && SharedInstance != null && GameStates.currentState == GAME_STATE.INGAME)
 		{
 			GameStates.SetCurrent_State_TO( GAME_STATE.PAUSE_MENU);
 		}	
@@ -978,9 +978,9 @@ public class GameManager : MonoBehaviour
 	/// y is the top row of every scoreboard list. Rows are 27 px apart, so row i sits at 147 +
 	/// 27*i.
 	/// </summary>
-	private int y1 = 68;
-	private int Country_Name_Diff = 33;
-	private int CountryNameDiff = 302;
+	private int groupRowHeight = 68;
+	private int groupANameY = 33;
+	private int groupBNameY = 302;
 	private int y = 147;
 	
 	void ResetGroupsPointTable()
@@ -1036,7 +1036,7 @@ public class GameManager : MonoBehaviour
 			{
 				// The y term becomes 33 - 94 + 68*i, so group A rows start at i=4 (y = 211) and
 				// line up with group B's first row at 302 - 94 = 208.
-				gui.BeginGroup(65f,Country_Name_Diff-94+y1*i,214f,24f,string.Empty);
+				gui.BeginGroup(65f,groupANameY-94+groupRowHeight*i,214f,24f,string.Empty);
 				gui.DrawTexture(0f,-(i*24),214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 				gui.EndGroup();
 			}
@@ -1049,7 +1049,7 @@ public class GameManager : MonoBehaviour
 		gui.EndGroup();
 			for (int i = 0; i < 4; i++)
 			{
-				gui.BeginGroup(65f,CountryNameDiff-94 + y1*i,214f,24f,string.Empty);
+				gui.BeginGroup(65f,groupBNameY-94 + groupRowHeight*i,214f,24f,string.Empty);
 				gui.DrawTexture(0f,-(i*24),214f,192f,IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
 				gui.EndGroup();
 			}
@@ -1065,7 +1065,7 @@ public class GameManager : MonoBehaviour
 			}
 			// Astrix holds a per-team x offset, indexed by TEAMS index, that places the marker
 			// beside the player's row.
-			gui.Label(58 + Astrix[TournamentplayerTeamIndex] , 198 +y1 * playerTeamGroupIndex , 20f, 50, "*" , 20, Color.white , TextAnchor.UpperCenter);
+			gui.Label(58 + Astrix[TournamentplayerTeamIndex] , 198 +groupRowHeight * playerTeamGroupIndex , 20f, 50, "*" , 20, Color.white , TextAnchor.UpperCenter);
 		
 		if (Tournament_PopUp_Flag)
 		{
@@ -2334,7 +2334,7 @@ public class GameManager : MonoBehaviour
 		{
 				if (selectBowler)
 			{
-				System.Collections.ArrayList Player_Name_Available = new ArrayList();
+				System.Collections.ArrayList bowlers = new ArrayList();
 				if (Player_Available == null)
 				{
 					Player_Available = new ArrayList();
@@ -2347,18 +2347,18 @@ public class GameManager : MonoBehaviour
 					}
 					if (PlayerTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
 					{
-						Player_Name_Available.Add(PlayerTeam[i]);
+						bowlers.Add(PlayerTeam[i]);
 					}
 				}
 				// Rows list only bowlers, so the plate row comes from the position within that
 				// bowler-only list. It is then turned into a PlayerId. For example, if players 0
 				// to 2 do not bowl, player 3 is row 0.
-				BowlerIndex = Player_Name_Available.IndexOf(Player_Available[0]);
+				BowlerIndex = bowlers.IndexOf(Player_Available[0]);
 				Bowler_Selected_plate_y = y + BowlerIndex * 27;
-				BowlerIndex = (Player_Name_Available[BowlerIndex] as Player_Details).PlayerId;
+				BowlerIndex = (bowlers[BowlerIndex] as Player_Details).PlayerId;
 				Player_Available.Clear();
 				Player_Available = null;
-				Player_Name_Available =null;
+				bowlers =null;
 				selectBowler = false;		
 			}
 			
@@ -2400,7 +2400,7 @@ public class GameManager : MonoBehaviour
 		{
 		if (selectBowler)
 			{
-				System.Collections.ArrayList Player_Name_Available = new ArrayList();
+				System.Collections.ArrayList bowlers = new ArrayList();
 				if (Player_Available == null)
 				{
 					Player_Available = new ArrayList();
@@ -2413,13 +2413,13 @@ public class GameManager : MonoBehaviour
 					}
 					if (OpponentTeam[i].BowlerBowlingType!= BOWLER_TYPE.NONE)
 					{
-						Player_Name_Available.Add(OpponentTeam[i]);
+						bowlers.Add(OpponentTeam[i]);
 					}
 				}
 				// The computer picks a random available bowler and starts the match after 4 s.
-				BowlerIndex = Player_Name_Available.IndexOf(Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
+				BowlerIndex = bowlers.IndexOf(Player_Available[UnityEngine.Random.Range(0,Player_Available.Count)]);
 				Bowler_Selected_plate_y = y + BowlerIndex * 27;
-				BowlerIndex = (Player_Name_Available[BowlerIndex] as Player_Details).PlayerId;
+				BowlerIndex = (bowlers[BowlerIndex] as Player_Details).PlayerId;
 				BowlerScript.SharedInstance.SetBowlerDetailsObject();
 				Player_Available.Clear();
 				Player_Available = null;
@@ -2545,21 +2545,21 @@ public class GameManager : MonoBehaviour
 			playerSortedBattingTeamList = new System.Collections.Generic.List<Player_Details>();
 			playerSortedBowlingTeamList = new System.Collections.Generic.List<Player_Details>();
 			
-			System.Collections.Generic.List<Player_Details> Team = PlayerPrefs.GetInt("isPlayerBatting") == 0 ? OpponentTeam : PlayerTeam;
+			System.Collections.Generic.List<Player_Details> team = PlayerPrefs.GetInt("isPlayerBatting") == 0 ? OpponentTeam : PlayerTeam;
 			
 			
-			foreach (Player_Details player1 in Team)
+			foreach (Player_Details player in team)
 			{
-				playerSortedBattingTeamList.Add(player1);
+				playerSortedBattingTeamList.Add(player);
 			}
-			Team = PlayerPrefs.GetInt("isPlayerBatting") == 1 ? OpponentTeam : PlayerTeam;
-			foreach (Player_Details player1 in Team)
+			team = PlayerPrefs.GetInt("isPlayerBatting") == 1 ? OpponentTeam : PlayerTeam;
+			foreach (Player_Details player in team)
 			{
 				// The bowling summary lists only bowlers. Both lists then sort by their comparers
 				// and the top three are shown.
-				if (player1.BowlerBowlingType != BOWLER_TYPE.NONE)
+				if (player.BowlerBowlingType != BOWLER_TYPE.NONE)
 				{
-					playerSortedBowlingTeamList.Add(player1);
+					playerSortedBowlingTeamList.Add(player);
 				}
 			}
 			playerSortedBattingTeamList.Sort(Player_Details.CompareByRuns);
@@ -2993,24 +2993,24 @@ public class GameManager : MonoBehaviour
 		
 		char[] delimiterChars = { '#' };
 		
-		string[] teamNames;
+		string[] playerNames;
 		string[] batman_Type;
 		string[] bowler_Bowling_Type;
 		string TeamDetails = Team[TEAMS[TeamIndex] as string];
 		
-		teamNames = TeamDetails.Split(delimiterChars);
+		playerNames = TeamDetails.Split(delimiterChars);
 		TeamDetails = BatsMan_Type[TEAMS[TeamIndex] as string];
 		batman_Type = TeamDetails.Split(delimiterChars);
 		TeamDetails = Bowler_Bowling_Type[TEAMS[TeamIndex] as string];
 		bowler_Bowling_Type = TeamDetails.Split(delimiterChars);
 		
 
-		for(int i = 0; i < teamNames.Length; i++)
+		for(int i = 0; i < playerNames.Length; i++)
 		{
 			Player_Details tempPlayer = new Player_Details();
 			
 			tempPlayer.PlayerId = i;
-			tempPlayer.Name = teamNames[i];
+			tempPlayer.Name = playerNames[i];
 			tempPlayer.BatsmanTypeLabel = batman_Type[i];
 			tempPlayer.batsManType = (tempPlayer.BatsmanTypeLabel.Equals("RH")) ? BATSMAN_TYPE.RH_BATSMAN : BATSMAN_TYPE.LH_BATSMAN;
 			tempPlayer.BowlerBowlingTypeLabel = bowler_Bowling_Type[i];
@@ -3071,13 +3071,13 @@ public class GameManager : MonoBehaviour
 	
 	private bool updatePlayerTournamentRoundIndex=true;
 	
-	private int GetTournamentOpponentTeam(string Player)
+	private int GetTournamentOpponentTeam(string playerTeam)
 	{	
 		updatePlayerTournamentRoundIndex=true;
 		
-		System.Collections.ArrayList Group;
+		System.Collections.ArrayList otherGroup;
 		
-		Group = isPlayerInGroupA ? Group_B : Group_A;
+		otherGroup = isPlayerInGroupA ? Group_B : Group_A;
 		
 		// Rounds 0 to 2 are group matches, 3 is the semi-final and 4 is the final. Every other
 		// value falls through to the reset at the end.
@@ -3087,33 +3087,33 @@ public class GameManager : MonoBehaviour
 			// 2, then the grounds for those rounds. So the ground for round r is field r+3. For
 			// example, INDIA in round 1 gets opponent WEST INDIES and ground BRIT OVAL, which is
 			// GROUND index 0.
-			string[] Details = Matches[Player].Split( new char[] {'#'});
+			string[] Details = Matches[playerTeam].Split( new char[] {'#'});
 			TourGroundIndex = GROUND.IndexOf(Details[playerTournamentRoundIndex+3]);
-			System.Collections.ArrayList Group_1;
+			System.Collections.ArrayList ownGroup;
 			
-			Group_1 = isPlayerInGroupA ? Group_A : Group_B;
+			ownGroup = isPlayerInGroupA ? Group_A : Group_B;
 			
 			// Opponent and bystanders are positions (0 to 3) inside the player's own group list.
 			// These positions are the GroupTable row numbers, not TEAMS indexes.
-			opponentTeamGroupindex = Group_1.IndexOf(Details[playerTournamentRoundIndex]);
+			opponentTeamGroupindex = ownGroup.IndexOf(Details[playerTournamentRoundIndex]);
 			// The other two teams of the group, the ones not facing the player this round, get a
 			// simulated result in setGroupTablePoints. Each round names the two opponent fields
 			// that are not Details[round].
 			switch(playerTournamentRoundIndex)
 			{
 				case 0:
-					otherGroupTeam_1 =Group_1.IndexOf(Details[1]);
-					otherGroupTeam_2 =Group_1.IndexOf(Details[2]);
+					otherGroupTeam_1 =ownGroup.IndexOf(Details[1]);
+					otherGroupTeam_2 =ownGroup.IndexOf(Details[2]);
 				break;
 				
 				case 1:
-					otherGroupTeam_1 =Group_1.IndexOf(Details[2]);
-					otherGroupTeam_2 =Group_1.IndexOf(Details[0]);
+					otherGroupTeam_1 =ownGroup.IndexOf(Details[2]);
+					otherGroupTeam_2 =ownGroup.IndexOf(Details[0]);
 				break;
 				
 				case 2:
-					otherGroupTeam_1 =Group_1.IndexOf(Details[0]);
-					otherGroupTeam_2 =Group_1.IndexOf(Details[1]);
+					otherGroupTeam_1 =ownGroup.IndexOf(Details[0]);
+					otherGroupTeam_2 =ownGroup.IndexOf(Details[1]);
 				break;
 			}
 			
@@ -3134,11 +3134,11 @@ public class GameManager : MonoBehaviour
 				// of the 100 values, a 51% / 49% split.
 				if (UnityEngine.Random.Range(0,100)<=50)
 				{
-					selectFromPart1(Group);
+					selectFromPart1(otherGroup);
 				}
 				else
 				{
-					selectFromPart2(Group);
+					selectFromPart2(otherGroup);
 				}
 				// Semi-final opponents at positions 0 or 1 of the other group play at ground 0.
 				// Positions 2 or 3 play at ground 2.
@@ -3151,9 +3151,9 @@ public class GameManager : MonoBehaviour
 				{
 					TourGroundIndex = 2 ;
 				}
-				// The semi-final opponent always comes from the other group (Group), indexed by
-				// the saved position 0 to 3.
-				return TEAMS.IndexOf(Group[PlayerPrefs.GetInt("SemiFinalTeamIndex")]);
+				// The semi-final opponent always comes from the other group, indexed by the saved
+				// position 0 to 3.
+				return TEAMS.IndexOf(otherGroup[PlayerPrefs.GetInt("SemiFinalTeamIndex")]);
 			}
 			else
 			{
@@ -3165,7 +3165,7 @@ public class GameManager : MonoBehaviour
 				{
 					TourGroundIndex = 2 ;
 				}
-				return TEAMS.IndexOf(Group[PlayerPrefs.GetInt("SemiFinalTeamIndex")]);
+				return TEAMS.IndexOf(otherGroup[PlayerPrefs.GetInt("SemiFinalTeamIndex")]);
 			}
 		}
 		else if (playerTournamentRoundIndex == 4)
@@ -3185,11 +3185,11 @@ public class GameManager : MonoBehaviour
       			{
        		    	SelectFromFinalPart1();
       			}
-				return TEAMS.IndexOf(Group[PlayerPrefs.GetInt("FinalTeamIndex")]);
+				return TEAMS.IndexOf(otherGroup[PlayerPrefs.GetInt("FinalTeamIndex")]);
 			}
 			else
 			{
-			    return TEAMS.IndexOf(Group[PlayerPrefs.GetInt("FinalTeamIndex")]);
+			    return TEAMS.IndexOf(otherGroup[PlayerPrefs.GetInt("FinalTeamIndex")]);
 			}
 		}
 		

@@ -431,8 +431,8 @@ public class InGamecontroller : MonoBehaviour
 		if(6 * NoOfOversDone + goodBallCnt > 0)
 		{
 			// This is a float so that the division on the next line is not integer division.
-			float oversDone				= ((6 * NoOfOversDone + goodBallCnt));
-			RunRate						= CurrentMatchRuns / oversDone * 6;
+			float ballsBowled			= 6 * NoOfOversDone + goodBallCnt;
+			RunRate						= CurrentMatchRuns / ballsBowled * 6;
 		}
 		
 	}
@@ -443,20 +443,20 @@ public class InGamecontroller : MonoBehaviour
 	/// </summary>
 	void checkForHatrick()
 	{
-		int wicketkeptcnt				= 0;
+		int wicketsInARow				= 0;
 		foreach (int value in WicketSequenceList)
 		{
 			if(value == 1)
 			{
-				wicketkeptcnt			+= 1;
+				wicketsInARow			+= 1;
 			}
 			else
 			{
-				wicketkeptcnt			= 0;
+				wicketsInARow			= 0;
 			}
 		}
 		
-		HatrickCount					= wicketkeptcnt / 3;
+		HatrickCount					= wicketsInARow / 3;
 	}
 	
 	/// <summary>

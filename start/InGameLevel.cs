@@ -60,15 +60,15 @@ public static partial class InGameLevel
 		ballObject.tag = "Ball";
 		ballObject.AddComponent<SphereCollider>().radius = 0.4f;
 		ballObject.AddComponent<Rigidbody>().isKinematic = true;
-		Show(ballObject, "Ball");
+		AddRenderer(ballObject, "Ball");
 		BallScript ball = ballObject.AddComponent<BallScript>();
 		ball.ballShadow = Obj("BallShadow", null, new Vector3(-1.4f, 0.02f, -32.5f)).transform;
-		Show(ball.ballShadow.gameObject, "BallShadow");
+		AddRenderer(ball.ballShadow.gameObject, "BallShadow");
 		GameObject pitch = Obj("Pitch", null, Vector3.zero);
 		Box(pitch, new Vector3(0f, -0.45f, 0f), new Vector3(10f, 1f, 2f * StumpsZ + 4f), false);
 		ball.PitchCollider = pitch.transform;
 		ball.Accuracy_Ball = Obj("Accuracy_Ball", null, new Vector3(0f, -100f, -StumpsZ)).transform;
-		Show(ball.Accuracy_Ball.gameObject, "Accuracy_Ball");
+		AddRenderer(ball.Accuracy_Ball.gameObject, "Accuracy_Ball");
 		// Where the accuracy ball stands (the ball's z a step before the bat's trigger took it)
 		// for each timing; the bat's trigger spans z 23 to 26.
 		float[] timingZ = { 19f, 20.7f, 22.3f, 23.9f, 25.5f };
@@ -81,7 +81,7 @@ public static partial class InGameLevel
 		GameObject cursor = Obj("BallCursor", null, new Vector3(0f, 0f, 13f));
 		cursor.tag = "Ball_Cursor";
 		GameObject cursorSprite = Obj("BallCursorSprite", cursor.transform, new Vector3(0f, 0.05f, 0f));
-		Show(cursorSprite, "Ball_Cursor");
+		AddRenderer(cursorSprite, "Ball_Cursor");
 		cursorSprite.AddComponent<Ball_Cursor_Animate>();
 		cursor.AddComponent<BallCursor>();
 		cursor.AddComponent<TapControl>();
@@ -124,7 +124,7 @@ public static partial class InGameLevel
 		SkinnedMeshRenderer bowlerSkin = bowlerBody.AddComponent<SkinnedMeshRenderer>();
 		bowlerSkin.sharedMaterial = controller.fielderMaterial;
 		GameObject release = Obj("BallReleasePosition", bowlerBody.transform, new Vector3(0.6f, 6.5f, 1.5f));
-		Show(release, "Ball");
+		AddRenderer(release, "Ball");
 		BowlerScript bowler = bowlerObject.AddComponent<BowlerScript>();
 		bowler.animationClip = BowlerClips();
 		Clips(bowlerObject, new AnimationClip[] { bowler.animationClip[11], bowler.animationClip[12], bowler.animationClip[13], bowler.animationClip[14] }, null);
@@ -240,7 +240,7 @@ public static partial class InGameLevel
 			clips[i] = Clip(decision.ToString(), decision == UMPIRE_DECISION.IDLE ? 3f : 2f, decision == UMPIRE_DECISION.IDLE ? WrapMode.Loop : WrapMode.Once);
 		}
 		Clips(umpire, clips, null);
-		Show(umpire, "Umpire");
+		AddRenderer(umpire, "Umpire");
 		umpire.AddComponent<Umpire>();
 	}
 
@@ -260,7 +260,7 @@ public static partial class InGameLevel
 		Clips(body, clips, null);
 		body.AddComponent<SkinnedMeshRenderer>().sharedMaterial = kit;
 		GameObject inHand = Obj("BallInHand", body.transform, new Vector3(0.8f, 4f, 0.5f));
-		Show(inHand, "Ball").enabled = false;
+		AddRenderer(inHand, "Ball").enabled = false;
 		Fielder fielder = body.AddComponent<Fielder>();
 		fielder.animationClip = clips;
 		fielder.idleAnimationSpeed = 1f;
@@ -305,7 +305,7 @@ public static partial class InGameLevel
 		RayTarget("WK_LEG_SIDE", keeper.transform, -5.25f, 5.5f);
 		RayTarget("WK_LONG_LEG_SIDE", keeper.transform, -19f, 22f);
 		GameObject gloves = Obj("BallPosition", keeper.transform, new Vector3(0f, 3f, 1.5f));
-		Show(gloves, "Ball").enabled = false;
+		AddRenderer(gloves, "Ball").enabled = false;
 
 		AnimationClip[] clips = new AnimationClip[12];
 		for (int i = 0; i < clips.Length; i++)
@@ -493,7 +493,7 @@ public static partial class InGameLevel
 	/// <summary>
 	/// A renderer with its own material showing a blank texture of the given name.
 	/// </summary>
-	static Renderer Show(GameObject go, string texture)
+	static Renderer AddRenderer(GameObject go, string texture)
 	{
 		Renderer renderer = go.AddComponent<MeshRenderer>();
 		Material material = Mat(texture);

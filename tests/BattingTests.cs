@@ -1,4 +1,4 @@
-// The player's batting (J14, J16, J18) and the fielding of his shots (J15).
+// The player's batting and the fielding of his shots.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,5 @@
-// The match jobs with the player bowling to the computer's batsman (J11-J13, J15, J22, and J7/J8 in a match).
+// A match with the player bowling to the computer's batsman: the opening, the selection screens, the
+// outcomes, the in-match extras, and the back key and host messages in a match.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

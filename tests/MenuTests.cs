@@ -1,4 +1,4 @@
-// The menu jobs (J1-J10 outside a match), played from the start.
+// The menus outside a match, played from the start.
 using System.Linq;
 using UnityEngine;
 using Xunit;

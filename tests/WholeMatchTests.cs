@@ -1,4 +1,4 @@
-// Whole matches, results and the tournament, played from the start (J17, J19, J20, J21).
+// Whole matches, results and the tournament, played from the start.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -19,7 +19,6 @@ public class WholeMatchTests : Play
 		Engine.Frame();
 		Assert.Single(Drawn("TEX_SCOREBOARD_PLAYER_NOT_AVAILABLE"));
 		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
-		GameManager result = GameManager.SharedInstance;
 		Engine.Frame();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(ShowsText("... By ") || ShowsText("... BY ") || Shows("TEX_MATCH_TIE"));
@@ -97,11 +96,11 @@ public class WholeMatchTests : Play
 	{
 		ToFirstBallBatting();
 		PlayOn(() => GameStates.currentState == GAME_STATE.GAME_DECISION);
-		GameManager result = GameManager.SharedInstance;
-		Assert.True(result.CurrentMatchRuns < result.TargetRuns);
+		GameManager manager = GameManager.SharedInstance;
+		Assert.True(manager.CurrentMatchRuns < manager.TargetRuns);
 		Engine.Frame();
 		Assert.True(Shows("TEX_LOSE"));
-		Assert.True(ShowsText("... BY " + (result.TargetRuns - result.CurrentMatchRuns) + " Runs"));
+		Assert.True(ShowsText("... BY " + (manager.TargetRuns - manager.CurrentMatchRuns) + " Runs"));
 		Tap("BTN_SKIP_NORMAL");
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
 	}

@@ -131,7 +131,7 @@ namespace UnityEngine {
 			var cols = Colliders();
 			var shapes = cols.Select(c => c.Shape()).ToArray();
 			var bodies = cols.Select(c => c.attachedRigidbody).ToArray();
-			var now = new Dictionary<(int, int), bool>();
+			var touching = new Dictionary<(int, int), bool>();
 			var events = new List<Action>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++) {
@@ -145,7 +145,7 @@ namespace UnityEngine {
 					if (!Overlap(shapes[i], shapes[j], out var n, out float depth)) continue;
 					int ia = a.GetInstanceID(), ib = b.GetInstanceID();
 					var key = ia < ib ? (ia, ib) : (ib, ia);
-					now[key] = trigger;
+					touching[key] = trigger;
 					bool fresh = !contacts.ContainsKey(key);
 					if (trigger) {
 						if (fresh) events.Add(() => { Send(a, "OnTriggerEnter", b); Send(b, "OnTriggerEnter", a); });
@@ -159,10 +159,10 @@ namespace UnityEngine {
 				}
 			var live = cols.ToDictionary(c => c.GetInstanceID());
 			foreach (var kv in contacts)
-				if (kv.Value && !now.ContainsKey(kv.Key) && live.TryGetValue(kv.Key.Item1, out var a) && live.TryGetValue(kv.Key.Item2, out var b))
+				if (kv.Value && !touching.ContainsKey(kv.Key) && live.TryGetValue(kv.Key.Item1, out var a) && live.TryGetValue(kv.Key.Item2, out var b))
 					events.Add(() => { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); });
 			contacts.Clear();
-			foreach (var kv in now) contacts[kv.Key] = kv.Value;
+			foreach (var kv in touching) contacts[kv.Key] = kv.Value;
 			foreach (var rb in rbs) {
 				rb.still = rb.velocity.magnitude < rb.sleepVelocity ? rb.still + dt : 0;
 				if (rb.sleeping) rb.velocity = Vector3.zero;

@@ -152,12 +152,12 @@ namespace UnityEngine {
 				if (!g.dead && !g.prefab && !g.keep && g.transform.parent == null) DestroyNow(g);
 			Application.loadedLevelName = name;
 			if (!levels.TryGetValue(name, out var build)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it is not registered."); return; }
-			var mine = built = new List<Behaviour>();
+			var levelBehaviours = built = new List<Behaviour>();
 			defer++;
 			try { build(); }
 			catch (Exception e) { LogException(e); }
 			finally { built = null; }
-			try { foreach (var b in mine) Awaken(b); }
+			try { foreach (var b in levelBehaviours) Awaken(b); }
 			finally { defer--; }
 			FlushDestroys();
 			if (pendingLevel != null) { var next = pendingLevel; pendingLevel = null; DoLoad(next); }
